@@ -313,7 +313,7 @@ namespace SollaNor
                     if (Flags == 0xC0000000)
                         TslResult.Text = string.Format("Прибор с номером \"{0:x8}\" есть в списке", cm_add.serial);
                     else
-                        TslResult.Text = "Команда выполнена успешно";
+                        TslResult.Text = Garvevia.CmdOK;
                 }
             }
             else

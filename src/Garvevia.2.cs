@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
-using ExtensionMethods;
 
 namespace SollaNor
 {

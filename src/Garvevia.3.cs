@@ -28,7 +28,7 @@ namespace SollaNor
             ServSocket.SendTimeout = Convert.ToInt32(tbTimeout.Text);
             IPEndPoint ipEnd1 = new IPEndPoint(IPAddress.Parse(ipServerBox.Text), Convert.ToInt32(ServerPortBox.Text));
             ServSocket.Connect(ipEnd1);
-            tmrConnection.Enabled = false;
+            tmrConnection.Enabled = true;
           }
           else
           {
@@ -48,7 +48,7 @@ namespace SollaNor
             // The accept completes asynchronously in ClientConnect, so returning true here means
             // only that listening began, not that a device is connected.
             ListenSocket.BeginAccept(ClientConnect, null);
-            tmrConnection.Enabled = false;
+            tmrConnection.Enabled = true;
           }
         }
         catch (SocketException e)

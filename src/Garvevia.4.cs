@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using iptb;
-using MessageBoxManager;
 using System.IO.Ports;
 
 namespace SollaNor

@@ -46,7 +46,7 @@ namespace SollaNor
         /// computed last because they cover the fields written above them. Each call increments the
         /// access number, wrapping from 255 to 0.
         /// </summary>
-        public unsafe object SetCommonField(CmdHead msgHdr, int size)
+        public unsafe CmdHead SetCommonField(CmdHead msgHdr, int size)
         {
             msgHdr.link.Size = (byte) size;
             msgHdr.link.C_field = 0x53;

@@ -320,7 +320,7 @@ namespace SollaNor
         /// <summary>
         /// расчет контрольной суммы
         /// </summary>
-        public unsafe ushort WMB_CRC( byte* p, int len ) {
+        public unsafe ushort WMB_CRC( byte* p, long len ) {
             ushort w = 0;
             ushort tmp = 0;
 

@@ -214,28 +214,28 @@ namespace SollaNor
         }
         //  Send Body
         //*******************************
-        int BufferSize = 1500;
+        int HttpBufferSize = 1500;
         private void PostBody()
         {
             Byte[] bufftosend = null;
             int sendlen;
             long flen = (long)Fs.Length;
-            // Number of chunks, rounded up: a 3200-byte file with BufferSize 1500 gives 3 chunks
+            // Number of chunks, rounded up: a 3200-byte file with HttpBufferSize 1500 gives 3 chunks
             // of 1500, 1500 and 200 bytes.
-            int cycles = (int)Math.Ceiling((Convert.ToDouble(Fs.Length) / Convert.ToDouble(BufferSize)));
+            int cycles = (int)Math.Ceiling((Convert.ToDouble(Fs.Length) / Convert.ToDouble(HttpBufferSize)));
             for (int i = 0; i < cycles; i++)
             {
                 // flen holds the bytes still to send; the last chunk sends whatever is left of it.
-                if (flen > BufferSize)
+                if (flen > HttpBufferSize)
                 {
-                    sendlen = BufferSize;
+                    sendlen = HttpBufferSize;
                     flen = flen - sendlen;
                 }
                 else
                 {
                     sendlen = (int)flen;
                 }
-                bufftosend = new byte[BufferSize];
+                bufftosend = new byte[HttpBufferSize];
                 // The return value of Read is ignored, so every chunk is assumed to be filled in
                 // full.
                 Fs.Read(bufftosend, 0, sendlen);

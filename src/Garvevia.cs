@@ -508,7 +508,7 @@ namespace SollaNor {
         /// Number of bytes still expected for the reply in progress. It is paired with bWaitAnswer,
         /// which marks whether a reply is awaited at all.
         /// </summary>
-        private int BytesWait;
+        private long BytesWait;
         public ushort BuildNum;
         private short DevIndex;
         public ushort Device;
