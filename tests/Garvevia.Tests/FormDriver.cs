@@ -121,8 +121,10 @@ namespace Garvevia.Tests
         {
             Ui(() =>
             {
+                // Forms already showing (left by an earlier test) are not this action's dialogs.
+                var before = VisibleForms();
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
-                timer.Tick += (s, e) => AnswerOpenDialogs();
+                timer.Tick += (s, e) => AnswerOpenDialogs(before);
                 timer.Start();
                 try
                 {
@@ -175,14 +177,21 @@ namespace Garvevia.Tests
         /// <summary>Presses a key on the form (KeyPreview passes it to the form's KeyDown).</summary>
         public void Key(Keys keys) => Act("tabControl1", c => Raise(Form, "OnKeyDown", new KeyEventArgs(keys)));
 
-        private void AnswerOpenDialogs()
+        private static List<System.Windows.Forms.Form> VisibleForms()
         {
-            if (answered != null && !answered.Visible)
-                answered = null;
             var open = new List<System.Windows.Forms.Form>();
             foreach (System.Windows.Forms.Form f in Application.OpenForms)
                 if (f.Visible)
                     open.Add(f);
+            return open;
+        }
+
+        private void AnswerOpenDialogs(List<System.Windows.Forms.Form> before)
+        {
+            if (answered != null && !answered.Visible)
+                answered = null;
+            var open = VisibleForms();
+            open.RemoveAll(before.Contains);
             // A message box first: it may have been opened from inside another dialog.
             foreach (var box in open)
             {

@@ -55,6 +55,7 @@ namespace Garvevia.Tests
         {
             if (!process.HasExited) process.Kill();
             process.WaitForExit(5000);
+            Directory.Delete(Folder, true);
         }
     }
 }
