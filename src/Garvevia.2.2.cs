@@ -26,6 +26,7 @@ namespace SollaNor
         // the two bytes between.
         Array.Copy(bytes, 30, DeviceData, 0, 16);
         Array.Copy(bytes, 30 + 16 + 2, DeviceData, 16, 4);
+        ret = 20;
       }
       else
       {

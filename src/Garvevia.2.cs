@@ -199,6 +199,7 @@ namespace SollaNor
 			// Tariff sums are built from ListValue, which readValuesFromMessage has just filled
 			// for this record, so the order of these two calls matters.
 			calcSummFromTarifs(ref idid, ref ListValue);
+			OutLogStr(logStr);
 		}
 
 		void btnParseRSSI_Click(object sender, EventArgs e)

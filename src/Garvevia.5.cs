@@ -454,10 +454,8 @@ namespace SollaNor
                                 return 0xA5;
                             }
                             sizev = 48;
-                            // str2 is filled before ResValue is read, so it holds the previous
-                            // record's value (or 0 after the reset at the loop top).
-                            str2 = ResValue.ToString();
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 6);
+                            str2 = ResValue.ToString();
                             vms.result = ResValue;
                             logStr = logStr + String.Format("{0:x12}\r\n", (uint) ResValue);
                             indx += 6;
@@ -1059,10 +1057,9 @@ namespace SollaNor
                                     case 0x17: // Уровень сигнала
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
-                                        // The signal level is read at indx, which is the byte
-                                        // after the value just consumed; the log line uses the
-                                        // value itself. Both are read as signed dBm.
-                                        vms.val = String.Format("{0}", (sbyte) MsgBuf[indx]);
+                                        // The signal level is the value's byte just consumed,
+                                        // read as signed dBm, as in the log line.
+                                        vms.val = String.Format("{0}", (sbyte) MsgBuf[indx - 1]);
                                         vms.edId = 0x29; // дБм 
                                         vms.titleId = 27;
                                         ListValue.Add(vms);

@@ -658,6 +658,7 @@ namespace SollaNor
             value.prefixNum = 0;
             value.titleId = 2;
             value.val = sum.ToString();
+            logStr += "   " + getValueStr(dev.Type, ref value) + "\r\n";
             return (UInt16)RetCodes.R_SUCCESS;
         }
     }

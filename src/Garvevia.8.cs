@@ -851,9 +851,9 @@ namespace SollaNor
 
         private unsafe uint CreateStringCmdFromBuf(uint len, UdCmd cmd)
         {
-            // For a block of 11 bytes or more, the first 7 bytes go into str1 after a 4-byte gap
+            // For a block of more than 7 bytes, the first 7 bytes go into str1 after a 4-byte gap
             // and the rest fill the 16-byte fields; shorter blocks give littl 0.
-            uint littl = len >= 11 ? len - 6 - 1:0;
+            uint littl = len > 7 ? len - 6 - 1:0;
             uint full = 0;
             uint last = 0;
             if (littl > 0)

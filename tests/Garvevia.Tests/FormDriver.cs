@@ -123,6 +123,7 @@ namespace Garvevia.Tests
             {
                 // Forms already showing (left by an earlier test) are not this action's dialogs.
                 var before = VisibleForms();
+                answered = null;
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) => AnswerOpenDialogs(before);
                 timer.Start();

@@ -55,7 +55,6 @@ namespace Garvevia.Tests
         {
             if (!process.HasExited) process.Kill();
             process.WaitForExit(5000);
-            Directory.Delete(Folder, true);
         }
     }
 }
