@@ -38,15 +38,9 @@ namespace Garvevia.Tests
         /// timer tick that finds it closed; when the job behind a dialog ends before such a tick, the
         /// next opening of the same dialog would go unanswered, so that memory is cleared here.
         /// </summary>
-        private static void AnswerFile(FormDriver ui, string path)
-        {
-            typeof(FormDriver).GetField("answered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ui, null);
-            ui.Answer(path);
-        }
-
         private static void Download(FormDriver ui, string path)
         {
-            AnswerFile(ui, path);
+            ui.Answer(path);
             ui.Click("btnDownLoad");
         }
 
@@ -149,7 +143,7 @@ namespace Garvevia.Tests
                 ui.Check("chkLog");
                 ui.Click("btnClearView");
 
-                AnswerFile(ui, dat);
+                ui.Answer(dat);
                 ui.Click("btnParseData");
                 var parsed = LogLines(ui);
                 Assert.Contains("Тип: 04 (Тепло (счетчик)), Производитель: TPL,  Версия: = 01, ID: 20190001", parsed);
@@ -161,7 +155,7 @@ namespace Garvevia.Tests
                 Assert.Contains("Уровень сигнала: -67 дБм", parsed);
 
                 ui.Click("btnClearView");
-                AnswerFile(ui, rss);
+                ui.Answer(rss);
                 ui.Click("btnParseRSSI");
                 var heard = LogLines(ui);
                 Assert.Contains("01/03/2024  10:07:05 Концентратор: 77700001", heard);
@@ -169,7 +163,7 @@ namespace Garvevia.Tests
                 Assert.Equal(new[] { "Уровень: -67", "Уровень: -82", "Уровень: -90" }, heard.Where(l => l.StartsWith("Уровень")));
 
                 var saved = NewPath(".csv");
-                AnswerFile(ui, saved);
+                ui.Answer(saved);
                 ui.Act("btnSaveView", c => FormDriver.Raise(c, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
                 Assert.Equal(Log(ui), File.ReadAllText(saved));
 
@@ -237,7 +231,7 @@ namespace Garvevia.Tests
                 {
                     ui.Type("DomainBox", "http://127.0.0.1/bin/chronos.cgi");
                     ui.Type("RemotePortBox", port.ToString());
-                    AnswerFile(ui, file);
+                    ui.Answer(file);
                     ui.Click("btnFileToSave");
                     Assert.Equal(file, ui.Text("FileBox"));
                     ui.Click("btnSendToServer");
@@ -266,7 +260,7 @@ namespace Garvevia.Tests
                 rnd.NextBytes(big);
                 var bigFile = NewPath(".gec");
                 File.WriteAllBytes(bigFile, big);
-                AnswerFile(ui, bigFile);
+                ui.Answer(bigFile);
                 var run = Task.Run(() => ui.Click("btnLoadProg"));
                 ProgDlg dlg = null;
                 WaitFor(() => (dlg = ui.Ui(() => Application.OpenForms.OfType<ProgDlg>().FirstOrDefault())) != null
@@ -283,7 +277,7 @@ namespace Garvevia.Tests
                 rnd.NextBytes(image);
                 var file = NewPath(".gec");
                 File.WriteAllBytes(file, image);
-                AnswerFile(ui, file);
+                ui.Answer(file);
                 ui.Click("btnLoadProg");
                 Assert.StartsWith("Загрузка программы закончена.", ui.Messages.Last());
                 Assert.Equal(image, File.ReadAllBytes(Path.Combine(hub.Folder, "firmware.bin")));
@@ -415,7 +409,7 @@ namespace Garvevia.Tests
                 var file = NewPath(".dat");
                 File.WriteAllBytes(file, record.Concat(record.Take(12)).ToArray());
                 ui.Ui(() => ui.Get<TextBox>("RfView").Clear());
-                AnswerFile(ui, file);
+                ui.Answer(file);
                 ui.Click("btnParseData");
                 var log = LogLines(ui);
                 Assert.Single(log, l => l.StartsWith("Тип"));
