@@ -168,13 +168,11 @@ namespace SollaNor
 
 
 
-          // Unlike the no-reconnect path, the size check here uses the last chunk length, not the
-          // running total.
-          if (ComBufLen > 28 && chkLog.Checked)
+          if (offs > 28 && chkLog.Checked)
           {
             // log
             DateTime dt = DateTime.Now;
-            byte[] logBuf = new byte[ComBufLen + DIF_BCD_4];
+            byte[] logBuf = new byte[offs + DIF_BCD_4];
             logBuf[0] = (byte)(dt.Year & 0x0FF);
             logBuf[1] = (byte)((dt.Year & 0x0FF00) >> 8);
             logBuf[2] = (byte)(dt.Month & 0xFF);
@@ -185,7 +183,7 @@ namespace SollaNor
             logBuf[7] = (byte)(dt.Millisecond & 0xFF);
             logBuf[8] = (byte)((dt.Millisecond & 0xFF00) >> 8);
 
-            Array.Copy(ComBuf, 0, logBuf, 9, ComBufLen);
+            Array.Copy(ComBuf, 0, logBuf, 9, offs);
 
             workerObject.msgQueue.Enqueue(logBuf);
           }
@@ -243,7 +241,9 @@ namespace SollaNor
       {
         if (chkLog.Checked)
         {
-          // RfBuf receives the outgoing bytes from the start of msg, ignoring offs.
+          // RfBuf receives the outgoing bytes from the start of msg, ignoring offs; the rest is
+          // cleared so that no earlier, longer request shows behind it.
+          Array.Clear(RfBuf, 0, RfBuf.Length);
           Array.Copy(msg, RfBuf, len);
           RfOut();
         }

@@ -457,7 +457,7 @@ namespace SollaNor
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 6);
                             str2 = ResValue.ToString();
                             vms.result = ResValue;
-                            logStr = logStr + String.Format("{0:x12}\r\n", (uint) ResValue);
+                            logStr = logStr + String.Format("{0:x12}\r\n", ResValue);
                             indx += 6;
                             break;
                         case 0x07:
@@ -468,7 +468,7 @@ namespace SollaNor
                             }
                             sizev = 64;
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 8);
-                            str2 = ResValue + "\r\n";
+                            str2 = ResValue.ToString();
                             vms.size = 64;
                             vms.result = ResValue;
                             indx += 8;
@@ -481,6 +481,7 @@ namespace SollaNor
                             sizev = 8;
                             vms.size = 8;
                             vms.result = MsgBuf[indx];
+                            str2 = String.Format("{0:X2}", MsgBuf[indx]).TrimStart('0').PadLeft(1, '0');
                             indx++;
                             break;
                         case 0x0A:
@@ -490,6 +491,7 @@ namespace SollaNor
                             }
                             sizev = 16;
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 2);
+                            str2 = String.Format("{0:X4}", ResValue).TrimStart('0').PadLeft(1, '0');
                             vms.size = 16;
                             vms.result = ResValue;
                             indx += 2;
@@ -525,7 +527,7 @@ namespace SollaNor
                             }
                             sizev = 32;
                             ResValue =
-                                (ulong)
+                                (ulong) (uint)
                                 (MsgBuf[indx++] + (MsgBuf[indx++] << 8) + (MsgBuf[indx++] << 16) +
                                  (MsgBuf[indx++] << 24));
                             str2 = String.Format("{0:X8}", ResValue);
@@ -545,6 +547,7 @@ namespace SollaNor
                             }
                             sizev = 48;
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 6);
+                            str2 = String.Format("{0:X12}", ResValue).TrimStart('0').PadLeft(1, '0');
                             vms.size = 48;
                             vms.result = ResValue;
                             indx += 6;
@@ -584,7 +587,7 @@ namespace SollaNor
                                         vl = MsgBuf[indx];
                                         string s = "";
                                         int i;
-                                        int j = indx + vl;
+                                        int j = indx + vl + 1;
                                         int jj = indx + vl;
                                         for (i = 0; i < vl; i++)
                                         {
@@ -615,6 +618,7 @@ namespace SollaNor
                                         vms.val = str2;
                                         ListValue.Add(vms);
                                         logStr = logStr + "   Value: " + vms.val + "\r\n";
+                                        OutLogStr(logStr);
                                         continue;
                                     }
                                     else if (ListVif[0] == 0x79)
@@ -965,7 +969,7 @@ namespace SollaNor
                                         }
                                         else
                                         {
-                                            logStr = vms.result.ToString();
+                                            logStr = logStr + vms.result + "\r\n";
                                             vms.titleId = 57;
                                         }
                                         str2 = vms.result.ToString();
@@ -1129,8 +1133,8 @@ namespace SollaNor
                             }
                             break;
                     }
-                    // Emits one log block per record. The ASCII-unit branch and the 0x6E, 0x79 and
-                    // other branches that use continue skip this call.
+                    // Emits one log block per record. The ASCII-unit and 0x6E branches emit their own
+                    // before continue; the 0x79 branch skips it.
                     OutLogStr(logStr);
                 }
             }
@@ -1212,9 +1216,8 @@ namespace SollaNor
             }
             catch (Exception)
             {
-                // The formatted text is discarded; only the fallback time and the error code take
-                // effect.
-                string.Format("Ошибка параметра времени\r\nДень: {0}, Месяц: {1}, Год: {2}, Час: {3}, Мин: {4}, Сек: {5}",
+                // The error goes into the log text; the fallback time and the error code take effect.
+                logStr = logStr + string.Format("Ошибка параметра времени\r\nДень: {0}, Месяц: {1}, Год: {2}, Час: {3}, Мин: {4}, Сек: {5}\r\n",
                     day, month, year, hour, min, sec);
                 TimeResult = DateTime.Now;
                 return 0x9E;

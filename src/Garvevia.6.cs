@@ -636,7 +636,7 @@ namespace SollaNor
                     if (edId == 0)
                         edId = value.edId;
                     if ((edId != 0) 
-                        && !calcValueToEdId(edId, value))
+                        && !calcValueToEdId(edId, ref value))
                         return (UInt16)RetCodes.R_XML_ERROR_MEASURE_V_TARIF;
                     int newPrecise = getMaxPrecise(value.val, value.val);
                     if(newPrecise > precise)

@@ -19,7 +19,7 @@ namespace SollaNor
         /// cannot be parsed as a double, which uses the current culture. Unit pairs not in the
         /// table, including the same unit, return true and leave val unchanged.
         /// </summary>
-        private bool calcValueToEdId( ushort edId, ValueStruct val ) {
+        private bool calcValueToEdId( ushort edId, ref ValueStruct val ) {
             double value;
             bool isChange;
             try {

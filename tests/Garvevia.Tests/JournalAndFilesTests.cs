@@ -133,6 +133,13 @@ namespace Garvevia.Tests
                 Assert.All(exchange, l => Assert.Matches(@"^\d\d\.\d\d\.\d{4} \d\d:\d\d:\d\d\.\d{3}( [0-9A-F]{2})+$", l));
                 Assert.Equal("53", exchange[0].Split(' ')[3]);  // C field of a request
                 Assert.Equal("00", exchange[1].Split(' ')[3]);  // C field of a reply
+                // A request logged after a longer one shows only its own bytes.
+                ui.Click("btnReadDevice");
+                Thread.Sleep(500);
+                ui.Click("btnClearView");
+                ui.Click("btnReadRTC");
+                WaitFor(() => LogLines(ui).Length >= 2, "the clock read in the log");
+                Assert.Equal(34, LogLines(ui)[0].Split(' ').Length - 2);
 
                 ui.Check("chkLog", false);
                 var dat = NewPath(".dat");
@@ -192,6 +199,23 @@ namespace Garvevia.Tests
 
                 ui.Click("btnClearView");
                 Assert.Equal("", Log(ui));
+
+                // A reply longer than one 300-byte read is logged whole.
+                ui.Click("btnEthOpen");
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                var client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+                client.Connect(listener.LocalEndpoint);
+                using (var peer = listener.AcceptSocket())
+                {
+                    peer.Send(Enumerable.Range(0, 400).Select(i => (byte)(i % 255 + 1)).ToArray());
+                    Thread.Sleep(200);
+                    ui.Set("ServSocket", client);
+                    ui.Call("ReadServer");
+                    WaitFor(() => LogLines(ui).Length > 0, "the long reply in the log");
+                    Assert.Equal(400, LogLines(ui)[0].Split(' ').Length - 2);
+                }
+                listener.Stop();
             }
         }
 
@@ -306,13 +330,16 @@ namespace Garvevia.Tests
         // ------------------------------------------------------------------ parser rules
 
         /// <summary>Parses one record (DeviceID of the given type, then the data records) as ParseData does.</summary>
-        private static string[] Parse(FormDriver ui, byte type, params byte[] data)
+        private static string[] Parse(FormDriver ui, byte type, params byte[] data) =>
+            ParseAs(ui, new byte[] { 0x0C, 0x52, 0x01, 0x00, 0x19, 0x20, 1, type }, data);  // TPL 20190001 v1
+
+        private static string[] ParseAs(FormDriver ui, byte[] id, byte[] data)
         {
             ui.Ui(() =>
             {
                 var buf = ui.Get<byte[]>("MsgBuf");
                 Array.Clear(buf, 0, buf.Length);
-                new byte[] { 0x0C, 0x52, 0x01, 0x00, 0x19, 0x20, 1, type }.CopyTo(buf, 0);  // TPL 20190001 v1
+                id.CopyTo(buf, 0);
                 data.CopyTo(buf, 8);
                 ui.Get<TextBox>("RfView").Clear();
             });
@@ -320,7 +347,8 @@ namespace Garvevia.Tests
             return LogLines(ui);
         }
 
-        private static string[] Values(string[] log) => log.Where(l => !l.StartsWith("DIB") && !l.StartsWith("Тип") && !l.StartsWith("---")).ToArray();
+        /// <summary>The value lines of a parse; a value that follows its record's "VAL: 0x" on the same line is taken from there.</summary>
+        private static string[] Values(string[] log) => log.Select(l => l.Split(new[] { "VAL: 0x   " }, StringSplitOptions.None).Last()).Where(l => !l.StartsWith("DIB") && !l.StartsWith("Тип") && !l.StartsWith("---")).ToArray();
 
         [Fact]
         public void Vif_groups_give_the_unit_and_the_decimal_scaling()
@@ -345,12 +373,14 @@ namespace Garvevia.Tests
                     0x02, 0x69, 0x7B, 0x00,
                     0x02, 0x22, 0xDC, 0x05)));
 
-                var values = Values(Parse(ui, 7,
+                var log = Parse(ui, 7,
                     0x06, 0x13, 0x14, 0x1A, 0x99, 0xBE, 0x1C, 0x00,        // 48-bit 123456789012 l
+                    0x07, 0x13, 0x40, 0xE2, 0x01, 0, 0, 0, 0, 0,           // 64-bit 123456 l
                     0x05, 0x13, 0x00, 0x00, 0xC0, 0xBF,                    // float -1.5 l
                     0x02, 0x1B, 0x4B, 0x1B,                                // kg 10^0 -> kg for a water meter
-                    0x01, 0xFF, 0x17, 0xBD));                              // signal level -67 dBm
-                Assert.Equal(new[] { "Объем воды: 123456789.012 м.куб", "Объем воды: -0.0015 м.куб", "Масса воды: 6987 кг", "Уровень сигнала: -67 дБм" }, values);
+                    0x01, 0xFF, 0x17, 0xBD);                               // signal level -67 dBm
+                Assert.Contains("DIB: 0x06  VIB: 0x13  VAL: 0x001cbe991a14", log);
+                Assert.Equal(new[] { "Объем воды: 123456789.012 м.куб", "Объем воды: 123.456 м.куб", "Объем воды: -0.0015 м.куб", "Масса воды: 6987 кг", "Уровень сигнала: -67 дБм" }, Values(log));
                 Assert.Equal("-67", ui.Get<List<SollaNor.Garvevia.ValueStruct>>("ListValue").Last().val);
             }
         }
@@ -360,11 +390,19 @@ namespace Garvevia.Tests
         {
             using (var ui = new FormDriver())
             {
-                Assert.Equal(new[] { "Объем воды: 12.345 м.куб", "Объем воды: 0.000 м.куб", "Энергия: 12345678 кВт.час" },
+                Assert.Equal(new[]
+                    {
+                        "Объем воды: 12.345 м.куб", "Объем воды: 0.000 м.куб", "Энергия: 12345678 кВт.час", "Энергия: 98765.432 кВт.час",
+                        "Объем воды: 0.045 м.куб", "Объем воды: 2.345 м.куб", "Объем воды: 7890123.456 м.куб"
+                    },
                     Values(Parse(ui, 7,
                         0x0B, 0x13, 0x45, 0x23, 0x01,
                         0x0C, 0x13, 0x00, 0x00, 0x00, 0x00,
-                        0x0C, 0x06, 0x78, 0x56, 0x34, 0x12)));
+                        0x0C, 0x06, 0x78, 0x56, 0x34, 0x12,
+                        0x0C, 0x03, 0x32, 0x54, 0x76, 0x98,                  // top digit 9: no sign
+                        0x09, 0x13, 0x45,                                    // 2, 4 and 12 digits
+                        0x0A, 0x13, 0x45, 0x23,
+                        0x0E, 0x13, 0x56, 0x34, 0x12, 0x90, 0x78, 0x00)));
             }
         }
 
@@ -389,6 +427,9 @@ namespace Garvevia.Tests
                 Assert.Equal(0x9E, Unpack(24, 0x1A2F));
 
                 Assert.Contains("Date and Time: 15/10/2009  00:00:00", Parse(ui, 7, 0x02, 0x6D, 0x2F, 0x1A));
+                var impossible = Parse(ui, 7, 0x02, 0x6D, 0x20, 0x1A);
+                Assert.Contains("Ошибка параметра времени", impossible);
+                Assert.Contains("День: 0, Месяц: 10, Год: 2009, Час: 0, Мин: 0, Сек: 0", impossible);
             }
         }
 
@@ -418,6 +459,26 @@ namespace Garvevia.Tests
         }
 
         [Fact]
+        public void Ascii_unit_0x6E_and_a_binary_firmware_word_each_get_their_own_log_line()
+        {
+            using (var ui = new FormDriver())
+            {
+                var log = ParseAs(ui, new byte[] { 0xD4, 0x4E, 0x01, 0x00, 0x19, 0x20, 128, 2 },  // manufacturer 20180, version 128
+                    new byte[]
+                    {
+                        0x04, 0x7C, 3, (byte)'h', (byte)'W', (byte)'k', 0x39, 0x30, 0x00, 0x00,  // "kWh" stored reversed, 12345
+                        0x01, 0x6E, 0x05,
+                        0x02, 0xFD, 0x0E, 0x02, 0x01,                                            // firmware word 0x0102, not BCD
+                        0x01, 0x13, 0x05
+                    });
+                Assert.Contains("Value: 12345 kWh", log);
+                Assert.Contains("Value: 5", log);
+                Assert.Contains("258", log);
+                Assert.Contains(log, l => l.StartsWith("DIB: 0x01  VIB: 0x13"));
+            }
+        }
+
+        [Fact]
         public void Tariff_sum_is_left_out_when_a_total_is_there_for_other_meters_and_for_a_negative_reading()
         {
             using (var ui = new FormDriver())
@@ -427,6 +488,8 @@ namespace Garvevia.Tests
                 Assert.DoesNotContain(Parse(ui, 4, tariffs), l => l.StartsWith("Сумма"));
                 Assert.DoesNotContain(Parse(ui, 2, tariffs.Concat(new byte[] { 0x85, 0x30, 0x04, 0x00, 0x00, 0xC0, 0xBF }).ToArray()), l => l.StartsWith("Сумма"));
                 Assert.Contains(Parse(ui, 2, tariffs), l => l.StartsWith("Сумма"));
+                // Tariff 2 in kJ is converted to the first row's unit before it is added.
+                Assert.Contains("Электроэнергия: 1234.83778 кВт.час", Parse(ui, 2, tariffs.Take(7).Concat(new byte[] { 0x81, 0x20, 0x0E, 0x01 }).ToArray()));
             }
         }
     }
