@@ -274,9 +274,9 @@ namespace SollaNor
         private void btnGSMWrite_Click(object sender, EventArgs e)
         {
             if (!CheckComOpen()) return;
-            // Flags holds the last parsed value. It is saved before the length is raised to 130
-            // for the long string packets, and written back after a failure or after GSMWrite, so
-            // the radio module never keeps the temporary length.
+            // The length just read is saved before it is raised to 130 for the long string
+            // packets, and written back after a failure or after GSMWrite, so the radio module
+            // never keeps the temporary length.
             uint rflen = Flags;
             if (chbComport.Checked && rbtExRf.Checked)
             {
@@ -284,6 +284,7 @@ namespace SollaNor
                 // bParseTrue reports the result of the last exchange. If the current length cannot
                 // be read, nothing is changed and nothing is written.
                 if (!bParseTrue) return;
+                rflen = Flags;
                 RfLenBox.Text = "130";
                 WriteRfLenght();
                 if (!bParseTrue)
@@ -309,6 +310,7 @@ namespace SollaNor
             {
                 ReadRfLenght();
                 if (!bParseTrue) return;
+                rflen = Flags;
                 RfLenBox.Text = "130";
                 WriteRfLenght();
                 if (!bParseTrue)
@@ -341,7 +343,8 @@ namespace SollaNor
                 // the "/chronos.cgi" ending, so a repeat write does not append it again.
                 if (rbtSrvChron.Checked && !DomainBox.Text.EndsWith("/chronos.cgi"))
                     DomainBox.Text += "/bin/chronos.cgi";
-                DomainBox.Text = DomainBox.Text.Replace("//", "/");
+                // Doubled slashes are collapsed, but not the scheme's "://".
+                DomainBox.Text = System.Text.RegularExpressions.Regex.Replace(DomainBox.Text, "(?<!:)//", "/");
                 arr1 = DomainBox.Text.Split(new string[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
                 // With a scheme, the host is taken from after "://"; the split limit of 2 keeps
                 // the whole path in arr2[1] as the script. Example: "srv.example/bin/chronos.cgi"
@@ -359,7 +362,7 @@ namespace SollaNor
             {
                 if (rbtAddSrvChron.Checked && !DomainAddBox.Text.EndsWith("/chronos.cgi"))
                     DomainAddBox.Text += "/bin/chronos.cgi";
-                DomainAddBox.Text = DomainAddBox.Text.Replace("//", "/");
+                DomainAddBox.Text = System.Text.RegularExpressions.Regex.Replace(DomainAddBox.Text, "(?<!:)//", "/");
                 arr1 = DomainAddBox.Text.Split(new string[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
                 if (arr1.Length > 1)
                     arr2 = arr1[1].Split(new Char[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
@@ -1026,10 +1029,10 @@ namespace SollaNor
                 return;
             }
             if (!CheckComOpen()) return;
-            // An unparsable remote address is sent as 0 rather than aborting, while
+            // An unparsable remote address stops the write after its error, while
             // Convert.ToUInt16 on the port throws on invalid text.
             if (!ConvertIpAddress(RemotIpTextBox.Text, out ip_server))
-                ip_server = 0;
+                return;
 
             CmdEthRemCtrl snd_packet = new CmdEthRemCtrl();
             CmdHead head = new CmdHead();

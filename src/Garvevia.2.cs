@@ -873,7 +873,9 @@ namespace SollaNor
 				btnEthOpen.ForeColor = Color.Red;
 				GarveviaView.Items.Clear();
 				GarveviaView.Refresh();
-				SendBroad();
+				// In listen mode no hub has connected yet: "Поиск" sends the broadcast once one has.
+				if (rbtClient.Checked)
+					SendBroad();
 			}
 			else
 			{
@@ -890,13 +892,13 @@ namespace SollaNor
 
 		private void tbTimeout_Leave(object sender, EventArgs e)
 		{
-			// Any change to the timeout forces a reconnect, so the new value is applied to a fresh
-			// socket.
+			// A change to the timeout forces a reconnect of an open link, so the new value is applied
+			// to a fresh socket.
 			if (ServSocket != null && ServSocket.Connected)
 			{
 				DisconnectServer();
+				ServerConnect();
 			}
-			ServerConnect();
 		}
 
 		private void rbtEx485_CheckedChanged(object sender, EventArgs e)

@@ -711,6 +711,7 @@ namespace SollaNor
             bWaitAnswer = false;
             if (rc)
             {
+                ParsePacket();
             }
             else
                 TslResult.Text = WaitErr;

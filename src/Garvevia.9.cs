@@ -249,11 +249,8 @@ namespace SollaNor
             bWaitAnswer = true;
             bool WaitEvent = WaitNKE.WaitOne(DelayAnswer);
             bWaitAnswer = false;
-            if (WaitEvent)
-            {
-                // The device is told to reset for the new RS-485 speed to take effect.
-                if (ParsePacket()) TslResult.Text = CmdOK + "  Не забудьте нажать сброс!";
-            }
+            bool bdrWritten = false;
+            if (WaitEvent) bdrWritten = ParsePacket();
             else TslResult.Text = WaitErr;
             CmdOne snd1 = new CmdOne();
             BytesWait = sizeof(SndAck);
@@ -272,7 +269,11 @@ namespace SollaNor
             // first exchange, where it was already cleared.
             WaitEvent = WaitNKE.WaitOne(DelayAnswer);
             bWaitAnswer = false;
-            if (WaitEvent) ParsePacket();
+            if (WaitEvent)
+            {
+                // The device is told to reset for the new RS-485 speed to take effect.
+                if (ParsePacket() && bdrWritten) TslResult.Text = CmdOK + "  Не забудьте нажать сброс!";
+            }
             else TslResult.Text = WaitErr;
         }
 

@@ -2451,10 +2451,12 @@ namespace SollaNor
             // rbtAutoDNS
             // 
             this.rbtAutoDNS.AutoSize = true;
+            this.rbtAutoDNS.Checked = true;
             this.rbtAutoDNS.Location = new System.Drawing.Point(3, 5);
             this.rbtAutoDNS.Name = "rbtAutoDNS";
             this.rbtAutoDNS.Size = new System.Drawing.Size(132, 17);
             this.rbtAutoDNS.TabIndex = 0;
+            this.rbtAutoDNS.TabStop = true;
             this.rbtAutoDNS.Text = "DNS автоматически";
             this.rbtAutoDNS.UseVisualStyleBackColor = true;
             this.rbtAutoDNS.CheckedChanged += new System.EventHandler(this.rbtAutoDNS_CheckedChanged);
@@ -2462,12 +2464,10 @@ namespace SollaNor
             // rbtHandDNS
             // 
             this.rbtHandDNS.AutoSize = true;
-            this.rbtHandDNS.Checked = true;
             this.rbtHandDNS.Location = new System.Drawing.Point(3, 30);
             this.rbtHandDNS.Name = "rbtHandDNS";
             this.rbtHandDNS.Size = new System.Drawing.Size(93, 17);
             this.rbtHandDNS.TabIndex = 1;
-            this.rbtHandDNS.TabStop = true;
             this.rbtHandDNS.Text = "DNS вручную";
             this.rbtHandDNS.UseVisualStyleBackColor = true;
             this.rbtHandDNS.CheckedChanged += new System.EventHandler(this.rbtHandDNS_CheckedChanged);

@@ -56,7 +56,7 @@ namespace Garvevia.Tests
         }
 
         [Fact]
-        public void Network_link_connects_keeps_alive_and_disconnects()
+        public void Network_link_connects_keeps_alive_and_disconnects_and_listens()
         {
             using (var hub = new HubProcess())
             using (var ui = Connected(hub))
@@ -71,7 +71,31 @@ namespace Garvevia.Tests
                 Assert.Equal("Открыть", ui.Text("btnEthOpen"));
                 Assert.Null(ui.Get<Socket>("ServSocket"));
                 Assert.False(ui.Ui(() => ui.Get<Timer>("tmrConnection").Enabled));
+
+                // Leaving the timeout box with no link open connects nowhere.
+                ui.Act("tbTimeout", c => FormDriver.Raise(c, "OnLeave", EventArgs.Empty));
+                Assert.Null(ui.Get<Socket>("ServSocket"));
+                Assert.Empty(ui.Messages);
+
+                // Listen mode waits for the hub to connect; nothing is sent before it has.
+                ui.Check("rbtServer");
+                ui.Type("ServerPortBox", FreePort().ToString());
+                ui.Click("btnEthOpen");
+                Assert.Equal("Закрыть", ui.Text("btnEthOpen"));
+                Assert.True(ui.Get<Socket>("ListenSocket").IsBound);
+                Assert.Empty(ui.Messages);
+                ui.Click("btnEthOpen");
+                Assert.Null(ui.Get<Socket>("ListenSocket"));
             }
+        }
+
+        private static int FreePort()
+        {
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
         }
 
         [Fact]

@@ -82,13 +82,19 @@ namespace Garvevia.Tests
                 Assert.Equal("new.example.org/bin/chronos.cgi", ui.Text("DomainBox"));
                 Assert.Equal("9090", ui.Text("RemotePortBox"));
                 Assert.Equal("4321", ui.Text("PinBox"));
+                ui.Check("rbtSrvOther");
+                ui.Type("DomainBox", "http://srv.example.net/data/in.cgi");
+                Press(ui, "btnGSMWrite");
+                Assert.Contains(":= \"srv.example.net;9090\"", Logged(hub, "UD_WDOM "));
+                Assert.Contains(":= \"data/in.cgi;4321\"", Logged(hub, "UD_WSQR "));
+                Assert.Equal("http://srv.example.net/data/in.cgi", ui.Text("DomainBox"));
 
                 Press(ui, "btnGSMAddRead");
                 Assert.Equal("reserve.example.net/bin/chronos.cgi", ui.Text("DomainAddBox"));
                 Assert.Equal("8081", ui.Text("RemoteAddPortBox"));
                 Assert.False(Ticked(ui, "chkUseAdditionalSrv"));
                 Assert.Equal(Color.Yellow, Back(ui, "DomainAddBox"));
-                ui.Type("DomainAddBox", "spare.example.org/cgi/put");
+                ui.Type("DomainAddBox", "https://spare.example.org/cgi/put");
                 ui.Check("chkUseAdditionalSrv");
                 Press(ui, "btnGSMAddWrite");
                 ui.Check("chkUseAdditionalSrv", false);
@@ -159,26 +165,24 @@ namespace Garvevia.Tests
             using (var ui = HubJobsTests.Connected(hub))
             {
                 Press(ui, "btnMainRead");
-                Press(ui, "btnReadEth");
-                Assert.Equal(new[] { "192.0.2.50", "255.255.255.0", "192.0.2.1" },
-                    new[] { ui.Text("IpAddressBox"), ui.Text("IpMaskBox"), ui.Text("IpGatewayBox") });
-                Assert.True(Checked(ui, "rbtIPAddress"));
-                Assert.True(Checked(ui, "rbtAutoDNS"));
-                Assert.True(Checked(ui, "rbtDNSIP"));
-
-                Choose(ui, "rbtIPAuto");
-                Choose(ui, "rbtHandIP");
+                // From a fresh start the addresses typed are written without a read first.
+                ui.Type("IpAddressBox", "192.0.2.60");
+                ui.Type("IpMaskBox", "255.255.255.0");
+                ui.Type("IpGatewayBox", "192.0.2.1");
                 ui.Type("ipTextBox1", "203.0.113.5");
                 Press(ui, "btnWriteEth");
                 Assert.Equal(Ok, HubJobsTests.Status(ui));
-                Choose(ui, "rbtIPAddress");
+                Assert.Empty(ui.Messages);
                 ui.Type("ipTextBox1", "");
                 Press(ui, "btnReadEth");
-                Assert.True(Checked(ui, "rbtIPAuto"));
+                Assert.Equal(new[] { "192.0.2.60", "255.255.255.0", "192.0.2.1" },
+                    new[] { ui.Text("IpAddressBox"), ui.Text("IpMaskBox"), ui.Text("IpGatewayBox") });
+                Assert.True(Checked(ui, "rbtIPAddress"));
                 Assert.True(Checked(ui, "rbtHandIP"));
                 Assert.True(Checked(ui, "rbtAutoDNS"));
                 Assert.Equal("203.0.113.5", ui.Text("ipTextBox1"));
 
+                Choose(ui, "rbtIPAuto");
                 Choose(ui, "rbtDNSIP");
                 Choose(ui, "rbtHandDNS");
                 ui.Type("PreferredBox", "192.0.2.53");
@@ -186,6 +190,7 @@ namespace Garvevia.Tests
                 Choose(ui, "rbtAutoDNS");
                 ui.Type("PreferredBox", "");
                 Press(ui, "btnReadEth");
+                Assert.True(Checked(ui, "rbtIPAuto"));
                 Assert.True(Checked(ui, "rbtDNSIP"));
                 Assert.True(Checked(ui, "rbtHandDNS"));
                 Assert.Equal("192.0.2.53", ui.Text("PreferredBox"));
@@ -202,7 +207,10 @@ namespace Garvevia.Tests
                 ui.Type("RemotIpTextBox", "198.51.100.99");
                 ui.Type("RemoteCtrlPortBox", "5002");
                 Press(ui, "btnRemoteWrite");
-                ui.Type("RemotIpTextBox", "");
+                ui.Type("RemotIpTextBox", "10.0.0.256");
+                Press(ui, "btnRemoteWrite");
+                Assert.EndsWith(": 10.0.0.256", ui.Messages.Single());
+                Assert.Equal(1, Count(hub, "UD_WETHREM"));
                 Press(ui, "btnRemoteRead");
                 Assert.Equal("198.51.100.99", ui.Text("RemotIpTextBox"));
                 Assert.Equal("5002", ui.Text("RemoteCtrlPortBox"));
@@ -249,6 +257,7 @@ namespace Garvevia.Tests
                 Pick(ui, "cmbBdr485", 7);
                 ui.Type("RSpauseBox", "25");
                 Press(ui, "btnWrite485");
+                Assert.Equal(Ok + "  Не забудьте нажать сброс!", HubJobsTests.Status(ui));
                 Pick(ui, "cmbBdr485", 0);
                 ui.Type("RSpauseBox", "");
                 Press(ui, "btnRead485");
@@ -266,6 +275,7 @@ namespace Garvevia.Tests
                 Press(ui, "btnMainRead");
                 ui.Check("rbtListen");
                 Press(ui, "btnWriteMode");
+                Assert.Equal(Ok, HubJobsTests.Status(ui));
                 ui.Check("rbtReceive");
                 Press(ui, "btnReadMode");
                 Assert.True(Checked(ui, "rbtListen"));
@@ -395,7 +405,9 @@ namespace Garvevia.Tests
                 Assert.Equal(Ok, HubJobsTests.Status(ui));
                 ui.Check("rbt15");
                 Press(ui, "btnChanWrite");
-                Assert.Equal(new[] { Busy }, ui.Messages);
+                ui.Check("rbtListen");
+                Press(ui, "btnWriteMode");
+                Assert.Equal(new[] { Busy, Busy }, ui.Messages);
                 Assert.Contains("busy", Logged(hub, "UD_WCHAN"));
                 Press(ui, "btnChanRead");
                 Assert.True(Checked(ui, "rbt4"));
