@@ -620,7 +620,7 @@ namespace SollaNor
                 }
                 if (!bDev)
                 {
-                    res = LineErrorMsg(lineCount, line + "\r\nНеизвестный интерфейс [ " + split[0] + " ]");
+                    res = LineErrorMsg(lineCount, line + "\r\nНеизвестный интерфейс [ " + split[6] + " ]");
                     if (res == DialogResult.Cancel) return;
                     if (res == DialogResult.OK) continue;
                 }

@@ -674,13 +674,13 @@ namespace SollaNor
                     }
                 }
                 // In "all" mode the address of the next record is tracked locally and rounded up
-                // to a 64-byte boundary. For example, with RecLength 100 and curPos 0, the next
-                // curPos is 100 + (64 - 36) = 128.
+                // to a 64-byte boundary, and the next request goes there. For example, with
+                // RecLength 100 and curPos 0, the next curPos is 100 + (64 - 36) = 128.
                 if( rbtAll.Checked ) {
-                    RecInfo = curPos;                    //Начинаем следующую запись
                     curPos += RecLength;
                     if( (RecLength % 64) != 0 )
                         curPos += 64 - RecLength % 64;
+                    RecInfo = curPos;                    //Начинаем следующую запись
                 }
                 // 0x400000 is the end of the address range that is read. Reaching it ends the
                 // download even if records remain.

@@ -121,9 +121,12 @@ namespace SollaNor
             // header, file body and tail are written to one stream in that order with nothing
             // between them.
             CreateHeader();
-            // If the connection fails, the error is shown here but stream keeps its earlier value,
-            // so the writes that follow use whatever stream was set before, or a null one.
-            ConnectToServer();
+            // If the connection fails, the error is shown there and the send stops.
+            if (!ConnectToServer())
+            {
+                Fs.Close();
+                return;
+            }
             PostHeader(head);
             PostBody();
             PostTail();
@@ -180,7 +183,7 @@ namespace SollaNor
         }
         //   Create TCP connection
         //*******************************
-        private void ConnectToServer()
+        private bool ConnectToServer()
         {
             char[] wnd = { '/' };
             string[] hosts = new string[2];
@@ -203,7 +206,9 @@ namespace SollaNor
             }
             catch (Exception ex) {
                 MessageBox.Show(ex.Message, "Connect to cronosmeter", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
             }
+            return true;
         }
         //  Send Header
         //*******************************
@@ -601,12 +606,15 @@ namespace SollaNor
             // Logging is turned off during the transfer and switched on afterwards whatever its
             // earlier state was.
             chkLog.Checked = false;
+            if (bExRf && !chbServer.Checked)   // External RF & Normal mode
+            {
                 ComPort.DtrEnable = true;
                 ComPort.Write("RM+REG=10,7\r");
                 Thread.Sleep(200);
                 ComPort.Write("RM+BDR=7\r");
                 Thread.Sleep(200);
                 ComPort.DtrEnable = false;
+            }
             FileInfo f = new FileInfo(openFileDialog1.FileName);
             StreamReader sr = f.OpenText();
             ProgDlg pdlg = new ProgDlg();

@@ -1558,6 +1558,7 @@ namespace SollaNor
             this.TempView.Location = new System.Drawing.Point(8, 20);
             this.TempView.Name = "TempView";
             this.TempView.Size = new System.Drawing.Size(370, 425);
+            this.TempView.Sorting = System.Windows.Forms.SortOrder.Ascending;
             this.TempView.TabIndex = 0;
             this.TempView.UseCompatibleStateImageBehavior = false;
             this.TempView.View = System.Windows.Forms.View.Details;

@@ -31,10 +31,11 @@
 //   measured     VPwr 12000, VBat 3700, VGsm 4000 mV; GSM level -75 dBm; sensor multiplier
 //                1.0; current 0.125; every hardware test and UD_MEAS pass (Flags 1).
 //   protection   off.
-//   journal      3 records at 0x000, 0x040, 0x080: the heat meter (energy, volume, flow, flow
-//                and return temperatures, date/time 0x6D, version 0xFD 0x0C), the electricity
-//                meter (energy in tariff 1 and 2 via DIFE 0x10 / 0x20, date/time) and the
-//                water meter (volume, signal level 0xFF 0x17, date/time); none sent yet.
+//   journal      3 records at 0x000, 0x080, 0x0C0: the heat meter (energy, volume, flow, flow
+//                and return temperatures, date/time 0x6D, version 0xFD 0x0C, operating time,
+//                mass, volume; 65 bytes), the electricity meter (energy in tariff 1 and 2 via
+//                DIFE 0x10 / 0x20, date/time; 32 bytes) and the water meter (volume, signal
+//                level 0xFF 0x17, date/time; 28 bytes); none sent yet.
 //   listen       3 records (struct Record) at 0x000, 0x040, 0x080 for the three heard meters.
 //
 // Rules the stub keeps:
@@ -58,8 +59,7 @@
 //     with no record starting there gets 0xFFFFFFFF and no text. Address 0xFFFFFFFF means the
 //     first record not yet sent. Record bytes: [L, 2 bytes LE][DevDefin-shaped DeviceID: Man 2,
 //     Serial 4, Vers 1, Type 1][M-Bus data records][2 bytes: block CRC over DeviceID + data];
-//     L counts the DeviceID and the data records. Every record is kept within 64 bytes, so the
-//     program's "all" mode (which steps by the previous reply's rounded length) meets each one.
+//     L counts the DeviceID and the data records.
 //     While the radio mode is 1 (listen) UD_TVAL serves the 20-byte listen records instead
 //     (16 bytes in str1, 4 in str2), same addressing; 0xFFFFFFFF means the first one.
 //   - UD_CJOURNAL empties both the journal and the listen records.
@@ -254,6 +254,9 @@ namespace SollaNor.Hub
                 .Rec(0x02, 0x5D).U16(4520)                  // return temperature 45.20 C
                 .Rec(0x04, 0x6D).U32(MBus.TypeF(t0))        // date and time
                 .Rec(0x02, 0xFD, 0x0C).U16(0x0102)          // version 1.02
+                .Rec(0x04, 0x22).U32(1500)                  // operating time 1500 h
+                .Rec(0x04, 0x1B).U32(1234)                  // mass 1.234 t
+                .Rec(0x04, 0x14).U32(45678)                 // volume 456.78 m3
                 .ToArray());
             AddJournal("EM ELE 20190002", elec, new MBus()
                 .Rec(0x84, 0x10, 0x04).U32(123456)          // tariff 1: 1234.56 kWh
@@ -1081,8 +1084,6 @@ namespace SollaNor.Hub
             ushort crc = Wire.Crc(r, 2, l);
             r[l + 2] = (byte)(crc & 0xFF);
             r[l + 3] = (byte)(crc >> 8);
-            if (r.Length > 64)
-                throw new InvalidOperationException("journal record over 64 bytes: " + name);
             uint addr = journal.Count == 0 ? 0 : journal[journal.Count - 1].Address + Round64((uint)journal[journal.Count - 1].Bytes.Length);
             journal.Add(new JournalRecord { Address = addr, Name = name, Bytes = r, Sent = false });
         }

@@ -89,7 +89,7 @@ namespace Garvevia.Tests
             }
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
             listener.Start();
@@ -264,11 +264,13 @@ namespace Garvevia.Tests
             using (var ui = Connected(hub))
             {
                 ui.Click("btnTempRead");
-                Assert.Equal(new[] { "WM|20190003|1|VOD|-67", "GM|20190004|1|GAZ|-82", "WWM|20190005|1|VOD|-90" },
+                Assert.Equal(new[] { "GM|20190004|1|GAZ|-82", "WM|20190003|1|VOD|-67", "WWM|20190005|1|VOD|-90" },
                     ui.Rows("TempView").Select(r => string.Join("|", r.Split('|').Take(5))));
 
                 ui.ColumnClick("TempView", 4);
                 Assert.Equal(new[] { "-90", "-82", "-67" }, ui.Rows("TempView").Select(r => r.Split('|')[4]));
+                ui.ColumnClick("TempView", 4);
+                Assert.Equal(new[] { "-67", "-82", "-90" }, ui.Rows("TempView").Select(r => r.Split('|')[4]));
 
                 ui.Select("TempView", "WM");
                 ui.Click("btnAddToMain");
@@ -313,8 +315,9 @@ namespace Garvevia.Tests
                 ui.Click("btnDevAdd");
                 Assert.Contains("1|Теплосчетчик|00654321|2|TPL|CAN|5|9600", ui.Rows("ItfView"));
 
-                ui.Answer(TempFile("Счетчик воды;00777777;1;VOD;RS232;7;9600\r\nСчетчик газа;00888888;1;GAZ;RS485;8;9600\r\n"));
+                ui.Answer(TempFile("Счетчик воды;00777777;1;VOD;RS232;7;9600\r\nСчетчик газа;00888888;1;GAZ;RS485;8;9600\r\nТеплосчетчик;00999999;1;TPL;RS485;9;9601\r\n"));
                 ui.Click("btnAddItfFromFile");
+                Assert.Contains("Неизвестный интерфейс [ 9601 ]", ui.Messages.Single());
                 Assert.Equal(new[] { "00123456", "00654321", "00777777", "00888888" }, ui.Rows("ItfView").Select(r => r.Split('|')[2]));
 
                 ui.Select("ItfView", "0");

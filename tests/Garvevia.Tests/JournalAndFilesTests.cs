@@ -81,16 +81,15 @@ namespace Garvevia.Tests
                 Assert.Equal(new uint[] { 0x20190001, 0x20190002, 0x20190003 }, DatSerials(File.ReadAllBytes(dat)));
                 Assert.Equal("Выгрузка закончена", HubJobsTests.Status(ui));
 
-                // "All" mode in listen mode: every 64-byte address is asked for, empty ones too,
-                // until the abort; the .rss file gets the 20-byte records met on the way, the first
-                // one twice (as the first unsent record, then at address 0).
-                ListenMode(ui);
+                // "All" mode: each request goes to the address after the record just received,
+                // rounded up to 64 (the first record is 65 bytes long), then every 64-byte address
+                // is asked for until the abort; each record is written once, in order.
                 ui.Check("rbtAll");
-                var rss = NewPath(".rss");
-                var run = Task.Run(() => Download(ui, rss));
+                var all = NewPath(".dat");
+                var run = Task.Run(() => Download(ui, all));
                 try
                 {
-                    WaitFor(() => hub.Lines().Contains("listen record 0x00000100: none"), "the walk past the last listen record");
+                    WaitFor(() => hub.Lines().Contains("record 0x00000140: none"), "the walk past the last record");
                 }
                 finally
                 {
@@ -98,10 +97,7 @@ namespace Garvevia.Tests
                     Assert.True(await Task.WhenAny(run, Task.Delay(20000)) == run, "the download did not stop on abort");
                 }
                 Assert.Equal("Выгрузка прервана", HubJobsTests.Status(ui));
-                var bytes = File.ReadAllBytes(rss);
-                Assert.Equal(80, bytes.Length);
-                Assert.Equal(new uint[] { 0x20190003, 0x20190003, 0x20190004, 0x20190005 },
-                    Enumerable.Range(0, 4).Select(i => BitConverter.ToUInt32(bytes, i * 20 + 4)));
+                Assert.Equal(new uint[] { 0x20190001, 0x20190002, 0x20190003 }, DatSerials(File.ReadAllBytes(all)));
 
                 ui.Answer(DialogResult.No);
                 ui.Click("btnClearJournal");
@@ -229,10 +225,7 @@ namespace Garvevia.Tests
         [Fact]
         public void Data_file_is_posted_to_the_data_server()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = HubJobsTests.FreePort();
             var folder = Path.Combine(Path.GetTempPath(), "dataserver-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var lines = new List<string>();
@@ -253,7 +246,13 @@ namespace Garvevia.Tests
                 File.WriteAllBytes(file, data);
                 using (var ui = new FormDriver())
                 {
+                    // A failed connection stops the send after its error.
                     ui.Type("DomainBox", "http://127.0.0.1/bin/chronos.cgi");
+                    ui.Type("RemotePortBox", HubJobsTests.FreePort().ToString());
+                    ui.Answer(file);
+                    ui.Click("btnFileToSave");
+                    ui.Click("btnSendToServer");
+                    Assert.DoesNotContain("Передача завершена", ui.Messages.Single());
                     ui.Type("RemotePortBox", port.ToString());
                     ui.Answer(file);
                     ui.Click("btnFileToSave");
@@ -306,6 +305,23 @@ namespace Garvevia.Tests
                 Assert.StartsWith("Загрузка программы закончена.", ui.Messages.Last());
                 Assert.Equal(image, File.ReadAllBytes(Path.Combine(hub.Folder, "firmware.bin")));
                 Assert.False(ui.Ui(() => ui.Get<CheckBox>("chkLog").Checked));
+            }
+        }
+
+        [Fact]
+        public void Old_text_loader_sends_the_file_line_by_line_over_the_network_link()
+        {
+            using (var hub = new HubProcess("77700001", "--device 0x3705"))
+            using (var ui = HubJobsTests.Connected(hub))
+            {
+                ui.Click("btnMainRead");
+                var text = ":10000000C0DEC0DE\r\nA\r\n\r\n" + new string('F', 60) + "\r\n";
+                var file = NewPath(".hex");
+                File.WriteAllText(file, text);
+                ui.Answer(file);
+                ui.Click("btnOldLoad");
+                Assert.Equal("Загрузка программы эакончена", ui.Messages.Last());
+                Assert.Equal(text, File.ReadAllText(Path.Combine(hub.Folder, "firmware.bin")));
             }
         }
 
