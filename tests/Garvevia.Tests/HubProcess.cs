@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 
 namespace Garvevia.Tests
@@ -21,10 +19,7 @@ namespace Garvevia.Tests
 
         public HubProcess(string number = "77700001", string options = "")
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            Port = HubJobsTests.FreePort();
             Folder = Path.Combine(Path.GetTempPath(), "hub-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Hub.exe");
