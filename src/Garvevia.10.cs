@@ -346,6 +346,12 @@ namespace SollaNor
                 // Doubled slashes are collapsed, but not the scheme's "://".
                 DomainBox.Text = System.Text.RegularExpressions.Regex.Replace(DomainBox.Text, "(?<!:)//", "/");
                 arr1 = DomainBox.Text.Split(new string[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
+                // An empty domain box leaves arr1 empty: nothing is written.
+                if (arr1.Length == 0)
+                {
+                    TslResult.Text = "Ошибка записи домена";
+                    return;
+                }
                 // With a scheme, the host is taken from after "://"; the split limit of 2 keeps
                 // the whole path in arr2[1] as the script. Example: "srv.example/bin/chronos.cgi"
                 // gives host "srv.example" and script "bin/chronos.cgi".
@@ -353,8 +359,6 @@ namespace SollaNor
                     arr2 = arr1[1].Split(new Char[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
                 else
                     arr2 = arr1[0].Split(new Char[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
-                // An empty domain box leaves arr1 empty, and indexing it throws outside the try
-                // below.
                 s = arr2[0] + ";" + RemotePortBox.Text;
                 ack = SendStringCmd(s, UdCmd.UD_WDOM);
             }
@@ -364,6 +368,11 @@ namespace SollaNor
                     DomainAddBox.Text += "/bin/chronos.cgi";
                 DomainAddBox.Text = System.Text.RegularExpressions.Regex.Replace(DomainAddBox.Text, "(?<!:)//", "/");
                 arr1 = DomainAddBox.Text.Split(new string[] { "://" }, StringSplitOptions.RemoveEmptyEntries);
+                if (arr1.Length == 0)
+                {
+                    TslResult.Text = "Ошибка записи домена";
+                    return;
+                }
                 if (arr1.Length > 1)
                     arr2 = arr1[1].Split(new Char[] { '/' }, 2, StringSplitOptions.RemoveEmptyEntries);
                 else

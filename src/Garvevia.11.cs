@@ -22,13 +22,13 @@ namespace SollaNor
             {
                 // Each line is "Id;Name", read as Windows-1251. If the file is missing or broken,
                 // the entries added so far are kept and the combo binds to them.
-                StreamReader sr = new StreamReader("devmodel.csv", Encoding.GetEncoding(1251));
+                using StreamReader sr = new StreamReader("devmodel.csv", Encoding.GetEncoding(1251));
 
                 String line;
                 while ((line = sr.ReadLine()) != null)
                 {
                     if (line.Length == 0) continue;
-                    if (line[0] == '/' && line[1] == '/')  continue;
+                    if (line.StartsWith("//"))  continue;
                     split = line.Split(';');
                     for (int i = 0; i < split.Length; i++)
                     split[i] = split[i].Trim();
@@ -497,7 +497,8 @@ namespace SollaNor
                 }
                 else
                 {
-                    ItfView.Items[list].Selected = false;
+                    for (int i = list; i < ItfView.Items.Count; i++)
+                        ItfView.Items[i].Selected = false;
                     TslResult.Text = WaitErr;
                     break;
                 }
@@ -549,7 +550,7 @@ namespace SollaNor
             ItfView.Items.Clear();
 
             String path		= openFileDialog1.FileName;
-            var sr			= new StreamReader(path, Encoding.GetEncoding(1251));
+            using var sr	= new StreamReader(path, Encoding.GetEncoding(1251));
             int lineCount	= 0;
 
             String line;
@@ -557,9 +558,7 @@ namespace SollaNor
             {
                 lineCount++;
                 if (line.Length == 0) continue;
-                // Testing line[1] needs at least two characters. A one-character line starting
-                // with '/' throws an exception here.
-                if (line[0] == '/' && line[1] == '/') continue;
+                if (line.StartsWith("//")) continue;
 
                 // CheckItfLine fills the shared split array that the steps below read. Cancel
                 // stops the whole load, and Ignore skips only this line.
@@ -882,9 +881,9 @@ namespace SollaNor
 
         private void DevView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
-			// Column 1 is sorted with the flag set, and columns 0 to 2 are the only sortable ones.
-			// Each click flips the direction from the current Sorting.
-			var result = ((e.Column == 1) ? true : false);
+			// Columns 1 (type) and 2 (hex number) are sorted as text, and columns 0 to 2 are the
+			// only sortable ones. Each click flips the direction from the current Sorting.
+			var result = ((e.Column != 0) ? true : false);
 
 			if (e.Column > 2)  return;
 
@@ -992,7 +991,7 @@ namespace SollaNor
             String path = openFileDialog1.FileName;
 
             var sqlFile = new FileInfo(path);
-            StreamReader sr = sqlFile.OpenText();
+            using StreamReader sr = sqlFile.OpenText();
 
             int lineCount = 0;
 
@@ -1001,7 +1000,7 @@ namespace SollaNor
             {
                 lineCount++;
                 if (line.Length == 0) continue;
-                if (line[0] == '/' && line[1] == '/') continue;
+                if (line.StartsWith("//")) continue;
 
                 res = CheckLine(lineCount, line);
                 if (res == DialogResult.Cancel) return;

@@ -194,11 +194,11 @@ namespace SollaNor
                 }
                 else
                 {
-                    DevView.Items[l].Selected = false;
+                    // After a timeout this row and the remaining selected rows, which are not sent,
+                    // are deselected, so the loop below keeps them in the view.
+                    for (int i = l; i < DevView.Items.Count; i++)
+                        DevView.Items[i].Selected = false;
                     TslResult.Text = WaitErr;
-                    // After a timeout the remaining selected rows are not sent. They stay
-                    // selected, so the loop below removes them from the view even though no delete
-                    // reached the device.
                     break;
                 }
             }
@@ -323,9 +323,8 @@ namespace SollaNor
         }
 
         /// <summary>
-        /// Only columns 0 (type, compared as text), 1 (hex address) and 4 (RSSI) can be sorted.
-        /// Column 1 goes through Convert.ToInt32, which reads decimal, so hex digits A–F in the
-        /// address would throw.
+        /// Only columns 0 (type) and 1 (hex address, eight digits), compared as text, and 4 (RSSI)
+        /// can be sorted.
         /// </summary>
         private void TempView_ColumnClick(object sender, ColumnClickEventArgs e)
         {
@@ -344,7 +343,7 @@ namespace SollaNor
             // The comparer is built with the current Sorting and the property is flipped
             // afterwards. So each click sorts in the order shown before the click and only stores
             // the opposite order for the next click.
-            TempView.ListViewItemSorter = new ListViewItemComparer(e.Column, order, e.Column != 0 ? false : true); 
+            TempView.ListViewItemSorter = new ListViewItemComparer(e.Column, order, e.Column != 4 ? true : false); 
             TempView.Sorting = order == SortOrder.Ascending ? SortOrder.Descending : SortOrder.Ascending;
             TempView.Sort();
         }

@@ -819,13 +819,14 @@ namespace SollaNor
                 }
                 else
                 {
-                    TempView.Items[n].Selected = false;
+                    for (int i = n; i < TempView.Items.Count; i++)
+                        TempView.Items[i].Selected = false;
                     TslResult.Text = WaitErr;
                     break;
                 }
             } // end foreach 
-            // This removes only the entries that are still selected, including those before the
-            // timeout and those never sent when the loop stopped.
+            // This removes only the entries that are still selected: those sent before the
+            // timeout.
             foreach (ListViewItem item in TempView.SelectedItems)
             {
                 TempView.Items.Remove(item);   //删除选中项

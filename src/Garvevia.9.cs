@@ -265,8 +265,8 @@ namespace SollaNor
             WaitNKE.Reset();
             sndmsg = Serialize(snd1);
             SendCommand(sndmsg, 0, sizeof(CmdOne));
-            // bWaitAnswer is not set to true before this wait. Its value carries over from the
-            // first exchange, where it was already cleared.
+            // bWaitAnswer is not set here: SendCommand raises it on the cable link before it
+            // writes, and the network link reads the reply inside SendCommand.
             WaitEvent = WaitNKE.WaitOne(DelayAnswer);
             bWaitAnswer = false;
             if (WaitEvent)

@@ -254,6 +254,10 @@ namespace Garvevia.Tests
                 Assert.Equal(new[] { "EM", "HM" }, ui.Rows("DevView").Select(r => r.Split('|')[1]));
                 ui.ColumnClick("DevView", 0);
                 Assert.Equal(new[] { "1", "0" }, ui.Rows("DevView").Select(r => r.Split('|')[0]));
+                // A number the hub reports with hex letters sorts after the decimal ones.
+                ui.Call("AddToDevView", new TempDev { Device = new DevDefin { Id = 0x2019000A, Type = 7 }, Index = 2 });
+                ui.ColumnClick("DevView", 2);
+                Assert.Equal(new[] { "20190001", "20190002", "2019000A" }, ui.Rows("DevView").Select(r => r.Split('|')[2]));
             }
         }
 
@@ -293,6 +297,40 @@ namespace Garvevia.Tests
                 Assert.Empty(ui.Rows("TempView"));
                 ui.Click("btnTempRead");
                 Assert.Empty(ui.Rows("TempView"));
+
+                foreach (var id in new uint[] { 0x2019000A, 0x20190009 })
+                    ui.Call("AddToTempView", new TempDev { Device = new DevDefin { Id = id, Type = 7 }, RSSI = -70 });
+                ui.ColumnClick("TempView", 1);
+                Assert.Equal(new[] { "20190009", "2019000A" }, ui.Rows("TempView").Select(r => r.Split('|')[1]));
+            }
+        }
+
+        [Fact]
+        public void A_delete_the_hub_does_not_answer_keeps_the_rows_it_never_sent()
+        {
+            using (var hub = new HubProcess())
+            using (var ui = Connected(hub))
+            {
+                ui.Click("btnMainRead");
+                ui.Click("btnReadDevice");
+                ui.Click("btnItfListRead");
+                ui.Type("DevSerialBox", "00654321");
+                ui.Type("ItfVersBox", "2");
+                ui.Type("ItfManBox", "TPL");
+                ui.Type("DevAddrBox", "5");
+                ui.Click("btnDevAdd");
+                Assert.Equal(2, ui.Rows("ItfView").Length);
+                ui.Type("tbTimeout", "300");
+                ui.Act("tbTimeout", c => FormDriver.Raise(c, "OnLeave", EventArgs.Empty));
+                hub.Pause();
+
+                ui.Select("DevView", "0", "1");
+                ui.Click("btnMainDelete");
+                Assert.StartsWith("Операция не завершена", Status(ui));
+                Assert.Equal(2, ui.Rows("DevView").Length);
+                ui.Select("ItfView", "0", "1");
+                ui.Click("btnItfListDelete");
+                Assert.Equal(2, ui.Rows("ItfView").Length);
             }
         }
 

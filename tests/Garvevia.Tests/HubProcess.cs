@@ -41,6 +41,9 @@ namespace Garvevia.Tests
                 throw new Exception("hub stand-in did not start");
         }
 
+        /// <summary>Stops the stand-in (SIGSTOP): its link stays open, and nothing is answered.</summary>
+        public void Pause() => Process.Start("kill", "-STOP " + process.Id).WaitForExit();
+
         public string Lines()
         {
             lock (Log) return string.Join("\n", Log);

@@ -88,6 +88,10 @@ namespace Garvevia.Tests
                 Assert.Contains(":= \"srv.example.net;9090\"", Logged(hub, "UD_WDOM "));
                 Assert.Contains(":= \"data/in.cgi;4321\"", Logged(hub, "UD_WSQR "));
                 Assert.Equal("http://srv.example.net/data/in.cgi", ui.Text("DomainBox"));
+                ui.Type("DomainBox", "");
+                Press(ui, "btnGSMWrite");
+                Assert.Equal("Ошибка записи домена", HubJobsTests.Status(ui));
+                Assert.Equal(2, Count(hub, "UD_WDOM "));
 
                 Press(ui, "btnGSMAddRead");
                 Assert.Equal("reserve.example.net/bin/chronos.cgi", ui.Text("DomainAddBox"));
@@ -101,6 +105,10 @@ namespace Garvevia.Tests
                 Press(ui, "btnGSMAddRead");
                 Assert.Equal("spare.example.org/cgi/put", ui.Text("DomainAddBox"));
                 Assert.True(Ticked(ui, "chkUseAdditionalSrv"));
+                ui.Type("DomainAddBox", "");
+                Press(ui, "btnGSMAddWrite");
+                Assert.Equal("Ошибка записи домена", HubJobsTests.Status(ui));
+                Assert.Equal(1, Count(hub, "UD_WDOM_ADD"));
 
                 Press(ui, "btnApnRead");
                 Assert.Equal(new[] { "internet", "gdata", "gdata" }, new[] { ui.Text("apn_name"), ui.Text("apn_login"), ui.Text("apn_pass") });
