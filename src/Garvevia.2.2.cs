@@ -31,10 +31,11 @@ namespace SollaNor
       else
       {
         // The length is the little-endian 16-bit value in the first two bytes of str1 plus 4;
-        // anything over 255 is refused with 0x40.
-        ret = (ushort)((packet.str1[0] + (packet.str1[1]) * 0x100) + 4);
-        if (ret > 0xFF)
+        // anything over 255 is refused with 0x40. The sum is checked before it is cut to 16 bits.
+        int len = (packet.str1[0] + (packet.str1[1]) * 0x100) + 4;
+        if (len > 0xFF)
           return 0x40;
+        ret = (ushort)len;
         // Splits the length into 16-byte blocks, with a shorter last block; 37 gives three blocks
         // of 16, 16 and 5.
         int n = ret / 16;

@@ -147,7 +147,7 @@ namespace SollaNor
 		{
 			long nrec = 0;
 
-			FileStream fs = new FileStream(newFileName, FileMode.Open);
+			using FileStream fs = new FileStream(newFileName, FileMode.Open, FileAccess.Read);
 			long len = fs.Length;
 			while (true)
 			{
@@ -158,11 +158,11 @@ namespace SollaNor
 					break;
 				// Each record in the daily data file is a 2-byte little-endian length, then that
 				// many bytes plus 2 more. For example, bytes 0x1A 0x01 give 26 + 1*256 = 282, so
-				// 284 bytes are read into MsgBuf. A short read at either step ends the loop, so a
-				// truncated last record is dropped silently.
+				// 284 bytes are read into MsgBuf. A short read at either step, or a record longer
+				// than MsgBuf, ends the loop, so a truncated last record is dropped silently.
 				int Leng = buf[0] + (((int)(buf[1])) * 256);
 				// читай весь пакет сразу.
-				res = fs.Read(MsgBuf, 0, Leng+2);
+				res = Leng + 2 <= MsgBuf.Length ? fs.Read(MsgBuf, 0, Leng+2) : 0;
 				if (res != Leng+2)
 					break;
 
@@ -215,7 +215,7 @@ namespace SollaNor
 
 		private void ParseRSSI()
 		{
-			FileStream ofs = new FileStream(newFileName, FileMode.Open);
+			FileStream ofs = new FileStream(newFileName, FileMode.Open, FileAccess.Read);
 			// The listening file is a flat array of fixed 20-byte records with no header. A
 			// trailing partial record is ignored by the read-size check below.
 			long count = ofs.Length / 20;
@@ -939,11 +939,11 @@ namespace SollaNor
 				{
 					ServSocket = ListenSocket.EndAccept(AR);
 					// The timeout text is taken as milliseconds for both directions. Text that is
-					// not a number throws outside the SocketException handler.
+					// not a number is reported like a socket error.
 					ServSocket.ReceiveTimeout = Convert.ToInt32(tbTimeout.Text);
 					ServSocket.SendTimeout = Convert.ToInt32(tbTimeout.Text);
 				}
-				catch (SocketException Ex)
+				catch (Exception Ex) when (Ex is SocketException || Ex is FormatException)
 				{
 					MessageBox.Show(Ex.Message, "Ошибка подключения", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					return;

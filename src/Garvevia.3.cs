@@ -22,8 +22,8 @@ namespace SollaNor
           if (rbtClient.Checked)
           {
             ServSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            // Both timeouts come from the text box in milliseconds; a non-numeric entry throws
-            // FormatException, which the SocketException handler below does not catch.
+            // Both timeouts come from the text box in milliseconds; a non-numeric entry, like a
+            // bad address or port, is caught below as a failed connection.
             ServSocket.ReceiveTimeout = Convert.ToInt32(tbTimeout.Text);
             ServSocket.SendTimeout = Convert.ToInt32(tbTimeout.Text);
             IPEndPoint ipEnd1 = new IPEndPoint(IPAddress.Parse(ipServerBox.Text), Convert.ToInt32(ServerPortBox.Text));
@@ -36,9 +36,9 @@ namespace SollaNor
             if (ListenSocket == null)
               ListenSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
-            // Binds to the first address the local host name resolves to, so on a machine with
-            // several adapters the port may open on the wrong one.
-            IPAddress iptest = Dns.GetHostEntry("").AddressList[0];   // local IP
+            // Binds to the first IPv4 address the local host name resolves to, so on a machine
+            // with several adapters the port may open on the wrong one.
+            IPAddress iptest = Array.Find(Dns.GetHostEntry("").AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);   // local IP
             // bind object to local IP and port, start listening incoming connections
             IPEndPoint ipEnd1 = new IPEndPoint(iptest, Convert.ToInt32(ServerPortBox.Text));
             // Bind on a socket that is already bound throws, so DisconnectServer must null
@@ -64,6 +64,10 @@ namespace SollaNor
             MessageBox.Show(e.Message, "Ошибка подключения", MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
           }
+        }
+        catch (FormatException)
+        {
+          return false;
         }
         // The green address box marks an outgoing connection only; listen mode leaves it unchanged
         // until a device connects.
@@ -105,9 +109,10 @@ namespace SollaNor
         try
         {
 
-          // This blocking read empties whatever is already queued so the reply that follows is not
-          // mixed with older data; with nothing queued it waits for the receive timeout.
-          ServSocket.Receive(ComBuf);
+          // Empties whatever is already queued so the reply that follows is not mixed with older
+          // data.
+          if (ServSocket.Available > 0)
+            ServSocket.Receive(ComBuf);
           ServSocket.Send(msg, len, SocketFlags.None);
           int ComBufLen = 0;                        // сбрасываем счетчик
           offs = 0;
@@ -127,7 +132,7 @@ namespace SollaNor
             DateTime dt = DateTime.Now;
             // The first 9 bytes hold the time: year as two bytes low first, month, day, hour,
             // minute, second, then milliseconds as two bytes low first, so 2024 becomes 0xE8 0x07.
-            byte[] logBuf = new byte[ComBufLen + DIF_BCD_4];
+            byte[] logBuf = new byte[offs + DIF_BCD_4];
             logBuf[0] = (byte)(dt.Year & 0x0FF);
             logBuf[1] = (byte)((dt.Year & 0x0FF00) >> 8);
             logBuf[2] = (byte)(dt.Month & 0xFF);
@@ -138,9 +143,7 @@ namespace SollaNor
             logBuf[7] = (byte)(dt.Millisecond & 0xFF);
             logBuf[8] = (byte)((dt.Millisecond & 0xFF00) >> 8);
 
-            // Only the last chunk read, ComBufLen bytes, is copied after the timestamp, not the
-            // whole offs bytes.
-            Array.Copy(ComBuf, 0, logBuf, 9, ComBufLen);
+            Array.Copy(ComBuf, 0, logBuf, 9, offs);
 
             workerObject.msgQueue.Enqueue(logBuf);
           }
@@ -258,10 +261,10 @@ namespace SollaNor
           // that one is expected.
           bWaitAnswer = true;
           ComPort.DiscardOutBuffer();
-          ComPort.Write(msg, offs, len);
-          // Clears unread input received before the reply so stale bytes are not taken as the
+          // Clears unread input received before the request so stale bytes are not taken as the
           // answer.
           ComPort.DiscardInBuffer();
+          ComPort.Write(msg, offs, len);
         }
       }
     }

@@ -106,8 +106,6 @@ namespace SollaNor
                     , MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            // The file stream is opened without a using block, so an exception in any later step
-            // leaves it open until the next send replaces Fs.
             Fs = new FileStream(FileBox.Text, FileMode.Open, FileAccess.Read);
             long len = Fs.Length;
             // The Content-Length placeholder "ZYX" in the header pattern is replaced by the body
@@ -127,10 +125,18 @@ namespace SollaNor
                 Fs.Close();
                 return;
             }
-            PostHeader(head);
-            PostBody();
-            PostTail();
-            Fs.Close();
+            // The file and the connection are closed even when posting fails.
+            try
+            {
+                PostHeader(head);
+                PostBody();
+                PostTail();
+            }
+            finally
+            {
+                Fs.Close();
+                client.Close();
+            }
             MessageBox.Show("Передача завершена");
         }
         // Create Header
@@ -160,9 +166,8 @@ namespace SollaNor
                         header;
                 }
                 else {
-                    // With no path in the address the request line has an empty target between the
-                    // two spaces.
-                    head = "POST  HTTP/1.1\r\n" +
+                    // With no path in the address the request goes to the root, "/".
+                    head = "POST / HTTP/1.1\r\n" +
                         "Host: " + hosts[0] +
                         header;
                 }
@@ -288,10 +293,9 @@ namespace SollaNor
             if (!CheckComOpen())
                 return;
 
-            ushort val = Convert.ToUInt16(RfLenBox.Text);
-            // Lengths under 40 bytes are refused; text that is not a number, or is above 65535,
-            // throws from Convert.ToUInt16 before this check.
-            if (val < 40)
+            // Lengths under 40 bytes are refused, and so is text that is not a number from 0 to
+            // 65535.
+            if (!ushort.TryParse(RfLenBox.Text, out ushort val) || val < 40)
             {
                 MessageBox.Show("Размер данных не может быть меньше 40 байт", "Ошибка размера", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -514,7 +518,7 @@ namespace SollaNor
             pdlg.AsyncWorker.RunWorkerAsync();
             // Starts at 1000 so the first pass is not stopped by the check against 135.
             uint buffLen = 1000;
-            using (BinaryReader br = new BinaryReader(File.Open(openFileDialog1.FileName, FileMode.Open)))
+            using (BinaryReader br = new BinaryReader(File.Open(openFileDialog1.FileName, FileMode.Open, FileAccess.Read)))
             {
                 { 
                     while (!pdlg.bCancel)
@@ -1007,7 +1011,7 @@ namespace SollaNor
         {
             DialogResult dr = DialogResult.OK;
             FileInfo f = new FileInfo(FileBox.Text);
-            StreamReader sr = f.OpenText();
+            using StreamReader sr = f.OpenText();
             string bufstr;
             UInt32 sid;
             ushort sman;
@@ -1019,9 +1023,8 @@ namespace SollaNor
                 line++;
                 if (bufstr.Length == 0)
                     continue;
-                // A line starting with "//" is skipped; a one-character line that starts with '/'
-                // makes bufstr[1] throw.
-                if (bufstr[0]=='/' && bufstr[1]=='/')   // Comment string
+                // A line starting with "//" is skipped.
+                if (bufstr.StartsWith("//"))   // Comment string
                     continue;
                 // CheckLine fills split; Cancel ends the whole read and Ignore skips only this
                 // line.

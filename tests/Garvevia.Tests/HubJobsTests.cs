@@ -86,6 +86,29 @@ namespace Garvevia.Tests
                 Assert.Empty(ui.Messages);
                 ui.Click("btnEthOpen");
                 Assert.Null(ui.Get<Socket>("ListenSocket"));
+
+                // A hub that connects while the timeout box holds no number gets the connection
+                // error box, shown from the accepting thread.
+                ui.Type("tbTimeout", "abc");
+                ui.Type("ServerPortBox", FreePort().ToString());
+                ui.Click("btnEthOpen");
+                using (var client = new TcpClient())
+                {
+                    client.Connect((System.Net.IPEndPoint)ui.Get<Socket>("ListenSocket").LocalEndPoint);
+                    Form box = null;
+                    for (int i = 0; i < 50 && box == null; i++, System.Threading.Thread.Sleep(100))
+                        box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Ошибка подключения");
+                    Assert.NotNull(box);
+                    box.Invoke((Action)(() => box.DialogResult = DialogResult.OK));
+                }
+                ui.Click("btnEthOpen");
+
+                // A port that is not a number is a failed connection, not an error.
+                ui.Check("rbtClient");
+                ui.Type("ServerPortBox", "порт");
+                ui.Click("btnEthOpen");
+                Assert.StartsWith("Попытка установить соединение была безуспешной", ui.Messages.Single());
+                Assert.Equal("Открыть", ui.Text("btnEthOpen"));
             }
         }
 
