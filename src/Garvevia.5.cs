@@ -311,12 +311,11 @@ namespace SollaNor
                     ResValue = 0;
                     vl = MsgBuf[indx++];
                     ListDif.Add(vl);
-                    // Bit 7 set on a DIF means another DIFE byte follows. The check allows indx to
-                    // equal len before reading, so the last extension byte may be read at index
-                    // len.
+                    // Bit 7 set on a DIF means another DIFE byte follows. The chain stops with 0xA5
+                    // when the next byte would be at index len, past the data.
                     while ((vl & 0x80) != 0)
                     {
-                        if ((indx > len))
+                        if ((indx >= len))
                         {
                             return 0xA5;
                         }
@@ -335,7 +334,7 @@ namespace SollaNor
                     // with its extension bit still set, and later comparisons rely on that.
                     while ((vl & 0x80) != 0)
                     {
-                        if ((indx > len))
+                        if ((indx >= len))
                         {
                             return 0xA5;
                         }
@@ -435,10 +434,11 @@ namespace SollaNor
                             sizev = 32;
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 4);
                             // Float records keep the raw 4 bytes in ResValue and show the float
-                            // text. The later decimal-point logic handles the "." in that text,
-                            // and a leading '-' becomes the sign prefix.
+                            // text, written with a "." and no exponent whatever the culture. The
+                            // later decimal-point logic handles the "." in that text, and a
+                            // leading '-' becomes the sign prefix.
                             FloatValue = BitConverter.ToSingle(MsgBuf, indx);
-                            str2 = FloatValue.ToString();
+                            str2 = FloatValue.ToString("0." + new string('#', 45), System.Globalization.CultureInfo.InvariantCulture);
                             // Bytes are logged most-significant first so the hex reads as the
                             // stored little-endian word.
                             logStr = logStr +
@@ -456,6 +456,7 @@ namespace SollaNor
                             sizev = 48;
                             ResValue = GetLongFromByte(ref MsgBuf, indx, indx + 6);
                             str2 = ResValue.ToString();
+                            vms.size = 48;
                             vms.result = ResValue;
                             logStr = logStr + String.Format("{0:x12}\r\n", ResValue);
                             indx += 6;
@@ -569,7 +570,10 @@ namespace SollaNor
                             switch (ListVif[0])
                             {
                                 case 0x6D: // Date Time
-                                    ParseData(sizev, ResValue);
+                                    // A width ParseData cannot unpack or an impossible date shows
+                                    // no time.
+                                    if (ParseData(sizev, ResValue) != 0)
+                                        break;
                                     vms.val = str2 = String.Format("{0:dd/MM/yyy  HH:mm:ss}", TimeResult);
                                     logStr = logStr + "   Date and Time: " + str2 + "\r\n";
                                     ListValue.Add(vms);
@@ -642,7 +646,7 @@ namespace SollaNor
                                         ii = ((lenn + 1) - str2.Length);
                                         str2 = str2.Remove(lenn, 1);
                                     }
-                                    if (str2[0] == '-')
+                                    if (str2.IndexOf('-') == 0)
                                     {
                                         prefix = "-";
                                         str2 = str2.Remove(0, 1);
@@ -701,7 +705,7 @@ namespace SollaNor
                                             break;
                                         case 0x28: // Мощность в Вт 10^(n-3) 
                                             ii += (pow10 & 0x07) - 3;
-                                            vms.edId = 0x15; // кВт
+                                            vms.edId = 0x15; // Вт
                                             getTarifPowerRec(dev.Type, ref vms);
                                             t = true;
                                             break;
@@ -864,9 +868,9 @@ namespace SollaNor
                                     }
                                     if (t)
                                     {
-                                        // A float NaN has no digits to shift, so the text is shown
-                                        // as is.
-                                        if (str2.ToLower() == "nan")
+                                        // A float NaN, or a no-data record's empty text, has no
+                                        // digits to shift, so the text is shown as is.
+                                        if ((str2 == "") || (str2.ToLower() == "nan"))
                                         {
                                             vms.val = str2;
                                         }
@@ -977,7 +981,6 @@ namespace SollaNor
                                         vms.prefixNum = 0;
                                         vms.val = str2;
                                         vms.edId = 0;
-                                        vms.titleId = 49;
                                         ListValue.Add(vms);
                                         break;
                                     case 0x0C: // Версия ПО

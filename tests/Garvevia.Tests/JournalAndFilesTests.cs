@@ -393,10 +393,11 @@ namespace Garvevia.Tests
                     0x06, 0x13, 0x14, 0x1A, 0x99, 0xBE, 0x1C, 0x00,        // 48-bit 123456789012 l
                     0x07, 0x13, 0x40, 0xE2, 0x01, 0, 0, 0, 0, 0,           // 64-bit 123456 l
                     0x05, 0x13, 0x00, 0x00, 0xC0, 0xBF,                    // float -1.5 l
+                    0x05, 0x13, 0xC0, 0xE1, 0x64, 0x4B,                    // float 1.5E+07 l
                     0x02, 0x1B, 0x4B, 0x1B,                                // kg 10^0 -> kg for a water meter
                     0x01, 0xFF, 0x17, 0xBD);                               // signal level -67 dBm
                 Assert.Contains("DIB: 0x06  VIB: 0x13  VAL: 0x001cbe991a14", log);
-                Assert.Equal(new[] { "Объем воды: 123456789.012 м.куб", "Объем воды: 123.456 м.куб", "Объем воды: -0.0015 м.куб", "Масса воды: 6987 кг", "Уровень сигнала: -67 дБм" }, Values(log));
+                Assert.Equal(new[] { "Объем воды: 123456789.012 м.куб", "Объем воды: 123.456 м.куб", "Объем воды: -0.0015 м.куб", "Объем воды: 15000.000 м.куб", "Масса воды: 6987 кг", "Уровень сигнала: -67 дБм" }, Values(log));
                 Assert.Equal("-67", ui.Get<List<SollaNor.Garvevia.ValueStruct>>("ListValue").Last().val);
             }
         }
@@ -409,7 +410,7 @@ namespace Garvevia.Tests
                 Assert.Equal(new[]
                     {
                         "Объем воды: 12.345 м.куб", "Объем воды: 0.000 м.куб", "Энергия: 12345678 кВт.час", "Энергия: 98765.432 кВт.час",
-                        "Объем воды: 0.045 м.куб", "Объем воды: 2.345 м.куб", "Объем воды: 7890123.456 м.куб"
+                        "Объем воды: 0.045 м.куб", "Объем воды: 2.345 м.куб", "Объем воды:  м.куб", "Объем воды: 7890123.456 м.куб"
                     },
                     Values(Parse(ui, 7,
                         0x0B, 0x13, 0x45, 0x23, 0x01,
@@ -418,6 +419,7 @@ namespace Garvevia.Tests
                         0x0C, 0x03, 0x32, 0x54, 0x76, 0x98,                  // top digit 9: no sign
                         0x09, 0x13, 0x45,                                    // 2, 4 and 12 digits
                         0x0A, 0x13, 0x45, 0x23,
+                        0x00, 0x13,                                          // no data
                         0x0E, 0x13, 0x56, 0x34, 0x12, 0x90, 0x78, 0x00)));
             }
         }
@@ -446,6 +448,8 @@ namespace Garvevia.Tests
                 var impossible = Parse(ui, 7, 0x02, 0x6D, 0x20, 0x1A);
                 Assert.Contains("Ошибка параметра времени", impossible);
                 Assert.Contains("День: 0, Месяц: 10, Год: 2009, Час: 0, Мин: 0, Сек: 0", impossible);
+                Assert.DoesNotContain(impossible, l => l.StartsWith("Date and Time"));
+                Assert.DoesNotContain(Parse(ui, 7, 0x03, 0x6D, 0x2F, 0x1A, 0x00), l => l.StartsWith("Date and Time"));  // 24 bits
             }
         }
 
