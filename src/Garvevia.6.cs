@@ -25,7 +25,8 @@ namespace SollaNor
             {
                 value.prefixNum = 1;
                 // 0x00, 0x10, 0x20 give postfix 1, 2, 3, e.g. 1 + (0x10 >> 4) = 2. Across these
-                // helpers, last bytes with bit 0x40 set fall in the prefix 2 group.
+                // helpers, last bytes with bit 0x40 set fall in the prefix 2 group, where 0x40,
+                // 0x50, 0x60 give postfix 1, 2, 3 in the same way.
                 value.postfixNum = (1 + (dif[dif.Count - 1] >> 4));
                 value.titleId = 17;
             }
@@ -36,7 +37,7 @@ namespace SollaNor
             {
                 value.prefixNum = 2;
                 value.postfixNum = ((dif[dif.Count - 1] &
-                                    ~(Byte)(0x40 | 0x80)) >> 4) - 3;
+                                    ~(Byte)(0x40 | 0x80)) >> 4) + 1;
                 value.titleId = 17;
             }
             return true;
@@ -102,7 +103,7 @@ namespace SollaNor
             {
                 value.prefixNum = 2;
                 value.postfixNum = ((dif[dif.Count - 1] &
-                                    ~(Byte)(0x40 | 0x80)) >> 4) - 3;
+                                    ~(Byte)(0x40 | 0x80)) >> 4) + 1;
             }
             return true;
         }
@@ -142,7 +143,7 @@ namespace SollaNor
                         || (dif[dif.Count - 1] == 0x60)))
             {
                 value.prefixNum = 2;
-                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) - 3;
+                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) + 1;
                 value.titleId = 10;
             }
             return true;
@@ -183,7 +184,7 @@ namespace SollaNor
                         || (dif[dif.Count - 1] == 0x60)))
             {
                 value.prefixNum = 2;
-                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) - 3;
+                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) + 1;
             }
             else if ((dif.Count == 2)
                     && (dif[dif.Count - 1] == 0x30))
@@ -236,7 +237,7 @@ namespace SollaNor
                         || (dif[dif.Count - 1] == 0x60)))
             {
                 value.prefixNum = 2;
-                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) - 3;
+                value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) + 1;
             }
             else if ((dif.Count == 2)
                     && (dif[dif.Count - 1] == 0x30))

@@ -378,6 +378,7 @@ namespace Garvevia.Tests
                     "Тепловая энергия: 5000 кДж",             // 0E: J 10^6 -> kJ
                     "Масса воды: 1.234 т",                    // 1B: kg 10^0 -> t for a heat meter
                     "Температура на подающем трубопроводе: 70.50 °С", // 59: 2 exponent bits
+                    "Температура(трубопровод 2): 70.50 °С",   // 59 in the second pipeline group
                     "Давление: 1.23 кг/см.кв",                // 69: heat meter pressure unit
                     "Время работы: 1500 час",                 // 22: hours, not scaled
                 }, Values(Parse(ui, 4,
@@ -386,6 +387,7 @@ namespace Garvevia.Tests
                     0x01, 0x0E, 0x05,
                     0x02, 0x1B, 0xD2, 0x04,
                     0x02, 0x59, 0x8A, 0x1B,
+                    0x82, 0x50, 0x59, 0x8A, 0x1B,
                     0x02, 0x69, 0x7B, 0x00,
                     0x02, 0x22, 0xDC, 0x05)));
 
