@@ -645,7 +645,7 @@ namespace SollaNor
                     double d;
                     try
                     {
-                        d = System.Convert.ToDouble(value.val);
+                        d = System.Convert.ToDouble(value.val, System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch (Exception)
                     {
@@ -658,7 +658,8 @@ namespace SollaNor
             value.postfixNum = 0;
             value.prefixNum = 0;
             value.titleId = 2;
-            value.val = sum.ToString();
+            value.val = sum.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            vecVal.Add(value);
             logStr += "   " + getValueStr(dev.Type, ref value) + "\r\n";
             return (UInt16)RetCodes.R_SUCCESS;
         }

@@ -16,14 +16,14 @@ namespace SollaNor
         /// <summary>
         /// Converts val in place to unit edId. The outer switch selects the target unit and the
         /// inner switch selects the unit val currently has. It returns false only when val.val
-        /// cannot be parsed as a double, which uses the current culture. Unit pairs not in the
-        /// table, including the same unit, return true and leave val unchanged.
+        /// cannot be parsed as a double with a "." point, whatever the culture. Unit pairs not in
+        /// the table, including the same unit, return true and leave val unchanged.
         /// </summary>
         private bool calcValueToEdId( ushort edId, ref ValueStruct val ) {
             double value;
             bool isChange;
             try {
-                value = System.Convert.ToDouble( val.val );
+                value = System.Convert.ToDouble( val.val, System.Globalization.CultureInfo.InvariantCulture );
             }
             catch (Exception) {
                 return false;
@@ -109,10 +109,10 @@ namespace SollaNor
                             case 2: value = value * (1000); isChange = true; break; //КВт.ч -> МВт.ч
                             case 34: value = value * (1000 * 1000); isChange = true; break; //КВт.ч ->  Вт.ч
                             case 42: value = value * (1000 * 1000 * 1000); isChange = true; break; //КВт.ч -> мВт.ч
-                            case 7: value = value * 1.163; isChange = true; break; //КВт.ч -> ГДж
-                            case 8: value = value * 1.163 * 1000; isChange = true; break; //КВт.ч -> Гкдж
-                            case 23: value = value * 1.163 * 1000 * 1000; isChange = true; break; //КВт.ч -> МДж
-                            case 9: value = value * 1.163 * 1000 * 1000 * 1000; isChange = true; break; //КВт.ч -> кДж
+                            case 7: value = value * 1.163 / 1000; isChange = true; break; //КВт.ч -> ГДж
+                            case 8: value = value * 1.163; isChange = true; break; //КВт.ч -> Гкдж
+                            case 23: value = value * 1.163 * 1000; isChange = true; break; //КВт.ч -> МДж
+                            case 9: value = value * 1.163 * 1000 * 1000; isChange = true; break; //КВт.ч -> кДж
                             default: return true;
                         }
                     } break;
@@ -125,10 +125,10 @@ namespace SollaNor
                             case 1: value = value / 1000; isChange = true; break; //МВт.ч -> КВт.ч
                             case 34: value = value * 1000; isChange = true; break; //МВт.ч ->  Вт.ч
                             case 42: value = value * 1000 * 1000; isChange = true; break; //МВт.ч -> мВт.ч
-                            case 7: value = value * 1.163 / 1000; isChange = true; break; //МВт.ч -> ГДж
-                            case 8: value = value * 1.163; isChange = true; break; //МВт.ч -> Гкдж
-                            case 23: value = value * 1.163 * 1000; isChange = true; break; //МВт.ч -> МДж
-                            case 9: value = value * 1.163 * 1000 * 1000; isChange = true; break; //МВт.ч -> кДж
+                            case 7: value = value * 1.163 / 1000000; isChange = true; break; //МВт.ч -> ГДж
+                            case 8: value = value * 1.163 / 1000; isChange = true; break; //МВт.ч -> Гкдж
+                            case 23: value = value * 1.163; isChange = true; break; //МВт.ч -> МДж
+                            case 9: value = value * 1.163 * 1000; isChange = true; break; //МВт.ч -> кДж
                             default: return true;
                         }
                     } break;
@@ -141,10 +141,10 @@ namespace SollaNor
                             case 1: value = value / 1000000.0; isChange = true; break; //Вт.ч -> КВт.ч
                             case 2: value = value / 1000; isChange = true; break; //Вт.ч -> МВт.ч
                             case 42: value = value * 1000; isChange = true; break; //Вт.ч -> мВт.ч
-                            case 7: value = value * 1.163 / 1000000.0; isChange = true; break; //Вт.ч -> ГДж
-                            case 8: value = value * 1.163 / 1000.0; isChange = true; break; //Вт.ч -> Гкдж
-                            case 23: value = value * 1.163; isChange = true; break; //Вт.ч -> МДж
-                            case 9: value = value * 1.163 * 1000.0; isChange = true; break; //Вт.ч -> кДж
+                            case 7: value = value * 1.163 / 1000000000.0; isChange = true; break; //Вт.ч -> ГДж
+                            case 8: value = value * 1.163 / 1000000.0; isChange = true; break; //Вт.ч -> Гкдж
+                            case 23: value = value * 1.163 / 1000.0; isChange = true; break; //Вт.ч -> МДж
+                            case 9: value = value * 1.163; isChange = true; break; //Вт.ч -> кДж
                             default: return true;
                         }
                     } break;
@@ -157,10 +157,10 @@ namespace SollaNor
                             case 1: value = value / 1000000000.0; isChange = true; break; //мВт.ч -> КВт.ч
                             case 2: value = value / 1000000.0; isChange = true; break; //мВт.ч -> МВт.ч
                             case 34: value = value / 1000.0; isChange = true; break; //мВт.ч ->  Вт.ч
-                            case 7: value = value * 1.163 / 1000000000; isChange = true; break; //мВт.ч -> ГДж
-                            case 8: value = value * 1.163 / 1000000; isChange = true; break; //мВт.ч -> Гкдж
-                            case 23: value = value * 1.163 / 1000; isChange = true; break; //мВт.ч -> МДж
-                            case 9: value = value * 1.163; isChange = true; break; //мВт.ч -> кДж
+                            case 7: value = value * 1.163 / 1000000000000; isChange = true; break; //мВт.ч -> ГДж
+                            case 8: value = value * 1.163 / 1000000000; isChange = true; break; //мВт.ч -> Гкдж
+                            case 23: value = value * 1.163 / 1000000; isChange = true; break; //мВт.ч -> МДж
+                            case 9: value = value * 1.163 / 1000; isChange = true; break; //мВт.ч -> кДж
                             default: return true;
                         }
                     } break;
@@ -247,7 +247,7 @@ namespace SollaNor
             // val is written back only when a factor was applied, so unsupported pairs keep their
             // original text and unit.
             if( isChange ) {
-                val.val = value.ToString();
+                val.val = value.ToString( System.Globalization.CultureInfo.InvariantCulture );
                 val.edId = edId;
             }
             return true;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -512,6 +513,21 @@ namespace Garvevia.Tests
                 Assert.Contains(Parse(ui, 2, tariffs), l => l.StartsWith("Сумма"));
                 // Tariff 2 in kJ is converted to the first row's unit before it is added.
                 Assert.Contains("Электроэнергия: 1234.83778 кВт.час", Parse(ui, 2, tariffs.Take(7).Concat(new byte[] { 0x81, 0x20, 0x0E, 0x01 }).ToArray()));
+                // 5 Mcal is 5.815 kWh; the sum is also the last reading of the list.
+                Assert.Contains("Электроэнергия: 1240.375 кВт.час", Parse(ui, 2, tariffs.Take(7).Concat(new byte[] { 0x84, 0x20, 0xFB, 0x0D, 0x05, 0x00, 0x00, 0x00 }).ToArray()));
+                Assert.Equal("1240.375", ui.Get<List<SollaNor.Garvevia.ValueStruct>>("ListValue").Last().val);
+                // A Russian culture (it flows into the form's thread) reads a float and sums the same.
+                var culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+                try
+                {
+                    Assert.Equal(new[] { "Электроэнергия(тариф 1): 0.0015 кВт.час", "Электроэнергия(тариф 2): 1000 кДж", "Сумма показаний по тарифам...", "Электроэнергия: 0.27928 кВт.час" },
+                        Values(Parse(ui, 2, 0x85, 0x10, 0x03, 0x00, 0x00, 0xC0, 0x3F, 0x81, 0x20, 0x0E, 0x01)));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             }
         }
     }
