@@ -452,7 +452,8 @@ namespace SollaNor
             case "GM": type = 3; break;
             case "HM": type = 4; break;
             case "PM": type = 25; break;
-            case "MUC": type = 54; break;
+            case "MUC": type = 49; break;
+            case "MDM": type = 54; break;
             case "IC": type = 55; break;
             }
             return type;
@@ -693,7 +694,7 @@ namespace SollaNor
 
                 break;
             }
-            TslResult.Text = ((!bEndDownload) ? "Выгрузка закончена" : "Выгрузка прервана");
+            TslResult.Text = ((!bEndDownload || curPos >= 0x400000) ? "Выгрузка закончена" : "Выгрузка прервана");
             bEndDownload = true;
             SetComDefault();
         }
