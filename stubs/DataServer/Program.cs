@@ -1,4 +1,4 @@
-// Stand-in for the data server that the configurator sends a data file to (job 16): a loopback
+// Stand-in for the data server that the configurator sends a data file to: a loopback
 // listener that takes the program's multipart POST, stores the posted DATA part as
 // received-N.dat in its working folder and answers 200. Start: DataServer.exe <port>
 using System;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Garvevia.Tests
 {
-    /// <summary>Jobs 1-8 and 11 against the hub stand-in over the TCP link.</summary>
+    /// <summary>The cable and network links, the hub search, main data, clock, meter lists and slave hubs against the hub stand-in over the TCP link.</summary>
     public class HubJobsTests
     {
         /// <summary>The form connected as a client to the stand-in, as a user connects it.</summary>

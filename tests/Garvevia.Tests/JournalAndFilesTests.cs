@@ -16,8 +16,8 @@ using Xunit;
 namespace Garvevia.Tests
 {
     /// <summary>
-    /// Jobs 14-16, 18 and 19 (journal download, log view and file parsing, data-server upload,
-    /// firmware load, technical tab and help), and the rules the record parser rests on.
+    /// The journal download, log view and file parsing, data-server upload, firmware load,
+    /// technical tab and help, and the rules the record parser rests on.
     /// </summary>
     public class JournalAndFilesTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Garvevia.Tests
 {
-    /// <summary>Jobs 9, 10, 12, 13 and 17 against the hub stand-in over the TCP link.</summary>
+    /// <summary>Server, Ethernet, port, radio and service settings against the hub stand-in over the TCP link.</summary>
     public class SettingsJobsTests
     {
         private const string Busy = "Команда не может быть выполнена, так как устройство находится в процессе передачи по каналу GSM.\r\nДождитесь окончания или прервите передачу";
