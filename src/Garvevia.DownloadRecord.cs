@@ -44,7 +44,7 @@ namespace SollaNor
         {
           n++;
         }
-        int flag;
+        int blockLen;
         unsafe
         {
           byte* p = packet.str1;
@@ -58,13 +58,13 @@ namespace SollaNor
             {
               if ((m != 0) && (k == (n - 1)))
               {
-                flag = m;
+                blockLen = m;
               }
               else
               {
-                flag = 16;
+                blockLen = 16;
               }
-              Array.Copy(bytes, i, this.DeviceData, generalLeng, flag);
+              Array.Copy(bytes, i, this.DeviceData, generalLeng, blockLen);
               // Source blocks are 18 bytes apart but only 16 are kept, skipping 2 bytes after each
               // block.
               i += 18;
