@@ -53,7 +53,7 @@ namespace SollaNor
             // Start offset of str1 in the serialized bytes, measured from Head.link.Size, which is
             // assumed to sit at offset 0.
             int i = (int)(p - p2);
-            int generalLeng = 0;
+            int destOffset = 0;
             for (int k = 0; k < n; k++)
             {
               if ((m != 0) && (k == (n - 1)))
@@ -64,11 +64,11 @@ namespace SollaNor
               {
                 blockLen = 16;
               }
-              Array.Copy(bytes, i, this.DeviceData, generalLeng, blockLen);
+              Array.Copy(bytes, i, this.DeviceData, destOffset, blockLen);
               // Source blocks are 18 bytes apart but only 16 are kept, skipping 2 bytes after each
               // block.
               i += 18;
-              generalLeng += 16;
+              destOffset += 16;
             }
           }
         }
