@@ -38,9 +38,9 @@ namespace SollaNor
 
             // Binds to the first IPv4 address the local host name resolves to, so on a machine
             // with several adapters the port may open on the wrong one.
-            IPAddress iptest = Array.Find(Dns.GetHostEntry("").AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);   // local IP
+            IPAddress localIp = Array.Find(Dns.GetHostEntry("").AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);   // local IP
             // bind object to local IP and port, start listening incoming connections
-            IPEndPoint ipEnd1 = new IPEndPoint(iptest, Convert.ToInt32(ServerPortBox.Text));
+            IPEndPoint ipEnd1 = new IPEndPoint(localIp, Convert.ToInt32(ServerPortBox.Text));
             // Bind on a socket that is already bound throws, so DisconnectServer must null
             // ListenSocket before listening again.
             ListenSocket.Bind(ipEnd1);
