@@ -114,14 +114,14 @@ namespace SollaNor
           if (ServSocket.Available > 0)
             ServSocket.Receive(ComBuf);
           ServSocket.Send(msg, len, SocketFlags.None);
-          int ComBufLen = 0;                        // сбрасываем счетчик
+          int received = 0;                         // сбрасываем счетчик
           offs = 0;
           do
           {                                     // ждем все имеющиеся
             // Each read takes at most 300 bytes and never past the end of ComBuf, and the loop
             // stops once no more bytes are queued.
-            ComBufLen = ServSocket.Receive(ComBuf, offs, Math.Min(300, ComBuf.Length - offs), SocketFlags.None); // данные
-            offs += ComBufLen;
+            received = ServSocket.Receive(ComBuf, offs, Math.Min(300, ComBuf.Length - offs), SocketFlags.None);  // данные
+            offs += received;
           } while (ServSocket.Available > 0 && offs < ComBuf.Length);
           // Wakes whoever is waiting on WaitNKE even when the reply is short or logging is off.
           WaitNKE.Set();
@@ -156,7 +156,7 @@ namespace SollaNor
 
       private void ReadServer()
       {
-        int ComBufLen = 0;                                                // сбрасываем счетчик
+        int received = 0;                                                 // сбрасываем счетчик
         int offs = 0;
 
         try
@@ -165,8 +165,8 @@ namespace SollaNor
 
           do
           {                                                               // ждем все имеющиеся
-            ComBufLen = ServSocket.Receive(ComBuf, offs, Math.Min(300, ComBuf.Length - offs), SocketFlags.None);     // данные
-            offs += ComBufLen;
+            received = ServSocket.Receive(ComBuf, offs, Math.Min(300, ComBuf.Length - offs), SocketFlags.None);      // данные
+            offs += received;
           } while (ServSocket.Available > 0 && offs < ComBuf.Length);
 
 
