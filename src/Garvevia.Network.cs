@@ -105,7 +105,6 @@ namespace SollaNor
       // Отправка в сокет без восстановления соединения
       private void SendToServerWithoutConnect(byte[] msg, int offs, int len)
       {
-        DateTime msgSendTime = DateTime.Now;
         try
         {
 
@@ -216,7 +215,6 @@ namespace SollaNor
           // new reply.
           if (ServSocket.Available > 0)
             ServSocket.Receive(ComBuf);
-          DateTime msgSendTime = DateTime.Now;
 
           ServSocket.Send(msg, len, SocketFlags.None);
           ReadServer();
