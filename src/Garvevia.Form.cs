@@ -79,8 +79,7 @@ namespace SollaNor
 					f = 8;
 				if (f > 24)
 					f = 24;
-				Font ff = new Font(RfView.Font.FontFamily, f, FontStyle.Bold);
-				RfView.Font = ff;
+				RfView.Font = new Font(RfView.Font.FontFamily, f, FontStyle.Bold);
 			}
 		}
 
@@ -148,7 +147,6 @@ namespace SollaNor
 			long nrec = 0;
 
 			using FileStream fs = new FileStream(newFileName, FileMode.Open, FileAccess.Read);
-			long len = fs.Length;
 			while (true)
 			{
 				Application.DoEvents();
@@ -192,7 +190,6 @@ namespace SollaNor
 			OutLogStr(logStr);
 			MsgIndex = 8;
 
-			int primtype = idid.Type;
 			readValuesFromMessage(MsgIndex, len, ref idid);
 			logStr = "";
 
@@ -218,7 +215,6 @@ namespace SollaNor
 			FileStream ofs = new FileStream(newFileName, FileMode.Open, FileAccess.Read);
 			// The listening file is a flat array of fixed 20-byte records with no header. A
 			// trailing partial record is ignored by the read-size check below.
-			long count = ofs.Length / 20;
 			while (true)
 			{
 				Application.DoEvents();
@@ -492,9 +488,7 @@ namespace SollaNor
 		private void LoadSerialCombo()
 		{
 			SerialBox.Items.Clear();
-			string[] ports = null;
-			ports = SerialPort.GetPortNames();
-			foreach (string s in ports)
+			foreach (string s in SerialPort.GetPortNames())
 			{
 				// Each found port name is also assigned to ComPort, so the last name in the list
 				// ends up as the port name.
