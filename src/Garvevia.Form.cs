@@ -506,12 +506,12 @@ namespace SollaNor
 			// split into 16-byte blocks, each costing 18 bytes, and a partial block adds its
 			// length plus 2, on top of a base of 12. For example, l = 50 gives 41 bytes: 2 full
 			// blocks and 9 left over, so 12 + 36 + 11 = 59.
-			int xha = l - 9, lh, ll;
-			lh = xha / 16; 
-			ll = xha % 16; 
-			xha = 12 + (lh * 18);
-			if (ll != 0) xha += ll + 2;
-			return xha;
+			int len = l - 9, blocks, rest;
+			blocks = len / 16; 
+			rest = len % 16; 
+			len = 12 + (blocks * 18);
+			if (rest != 0) len += rest + 2;
+			return len;
 		}
 
 		private void AllowConfBox(object sender, KeyEventArgs e)
