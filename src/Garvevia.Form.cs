@@ -106,8 +106,8 @@ namespace SollaNor
 		void btnSaveView_MouseClick(object sender, MouseEventArgs e)
 		{
 			saveFileDialog1.FileName = string.Format("V{0}.csv", ConfBox.Text);
-			DialogResult d1 = saveFileDialog1.ShowDialog();
-			if (d1 != DialogResult.OK)
+			DialogResult res = saveFileDialog1.ShowDialog();
+			if (res != DialogResult.OK)
 				return;
 			string fname = saveFileDialog1.FileName;
 
@@ -185,17 +185,17 @@ namespace SollaNor
 			// The first 8 bytes of a record are the device identity. Values are read from offset 8
 			// onward, which MsgIndex records.
 			Buffer.BlockCopy(MsgBuf, 0, hr, 0, 8);
-			DeviceID idid = Deserialize<DeviceID>(hr);
-			logStr = String.Format("\r\nТип: {0:X2} ({1}), Производитель: {2},  Версия: = {3:X2}, ID: {4:X8}\r\n\r\n", idid.Type, getDevTypeNameText(idid.Type), ManToString(idid.Man), idid.Vers, idid.Serial);
+			DeviceID dev = Deserialize<DeviceID>(hr);
+			logStr = String.Format("\r\nТип: {0:X2} ({1}), Производитель: {2},  Версия: = {3:X2}, ID: {4:X8}\r\n\r\n", dev.Type, getDevTypeNameText(dev.Type), ManToString(dev.Man), dev.Vers, dev.Serial);
 			OutLogStr(logStr);
 			MsgIndex = 8;
 
-			readValuesFromMessage(MsgIndex, len, ref idid);
+			readValuesFromMessage(MsgIndex, len, ref dev);
 			logStr = "";
 
 			// Tariff sums are built from ListValue, which readValuesFromMessage has just filled
 			// for this record, so the order of these two calls matters.
-			calcSummFromTarifs(ref idid, ref ListValue);
+			calcSummFromTarifs(ref dev, ref ListValue);
 			OutLogStr(logStr);
 		}
 
@@ -465,9 +465,9 @@ namespace SollaNor
 			// bWaitAnswer is copied before WaitNKE is signalled, because the woken sender can
 			// change the flag at once. The CRC check then uses the value seen when the frame
 			// arrived.
-			bool m_bWaitAnswer = bWaitAnswer;
+			bool waitAnswer = bWaitAnswer;
 			WaitNKE.Set();
-			if (!m_bWaitAnswer)
+			if (!waitAnswer)
 				CheckPaketCRC();
 		}
 
