@@ -13,7 +13,7 @@ namespace SollaNor
 {
 	public partial class Garvevia : Form
 	{
-		public byte[] ComBuf = new byte[1024];
+		public byte[] ComBuf = new byte[BufferSize];
 		private string DatFilter = "Файлы данных (*.dat)|*.dat|Файлы прослушки (*.rss)|*.rss|All files (*.*)|*.*";
 		private string RssFilter = "Файлы прослушки (*.rss)|*.rss|All files (*.*)|*.*";
 		private string GrmFilter = "Файлы Гермеса (*.csv)|*.csv|All files (*.*)|*.*";
@@ -752,7 +752,7 @@ namespace SollaNor
 			byte t = ConvertStringToType(split[0]);
 			// Only these device type codes are accepted. Choosing Ignore records the bad line but
 			// goes on checking the other fields, so several messages can appear for one line.
-			if (t != 0x02 && t != 0x03 && t != 0x04 && t != 0x06 && t != 0x07 && t != 0x16 && t != 0x19)
+			if (t != Dev_Electro && t != Dev_Gas && t != Dev_Teplo && t != Dev_GorVoda && t != Dev_Voda && t != Dev_HolVoda && t != Dev_Impulse_Counter)
 			{
 				dr = LineErrorMsg(linecount, line + "\r\nПараметр 'Тип' [ " + split[0] + " ]\r\nДолжен содержать:\r\nEM - Электричество\r\nGM - Газ\r\nHM - Тепло\r\nWWM - Горячая вода\r\nWM - Вода\r\nCWM - Холодная вода");
 				if (dr == DialogResult.Cancel)
