@@ -283,7 +283,7 @@ namespace SollaNor
                         // 0x80008000 is the device's busy reply while it is transmitting over GSM.
                         // The command was not carried out and the user is told to wait or stop the
                         // transfer.
-                        if ((uint)Flags == 0x80008000)
+                        if (Flags == 0x80008000)
                         {
                             MessageBox.Show("Команда не может быть выполнена, так как устройство находится в процессе передачи по каналу GSM.\r\nДождитесь окончания или прервите передачу"
                             , "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -759,15 +759,15 @@ namespace SollaNor
             if (!chkLog.Checked) return;
             byte[] DateBuf = new byte[300];
             var dt = DateTime.Now;
-            DateBuf[0] = (byte)((int)dt.Year & 0xFF);
-            DateBuf[1] = (byte)(((int)dt.Year & 0xFF00) >> 8);
-            DateBuf[2] = (byte)((int)dt.Month & 0xFF);
-            DateBuf[3] = (byte)((int)dt.Day & 0xFF);
-            DateBuf[4] = (byte)((int)dt.Hour & 0xFF);
-            DateBuf[5] = (byte)((int)dt.Minute & 0xFF);
-            DateBuf[6] = (byte)((int)dt.Second & 0xFF);
-            DateBuf[7] = (byte)((int)dt.Millisecond & 0xFF);
-            DateBuf[8] = (byte)(((int)dt.Millisecond & 0xFF00) >> 8);
+            DateBuf[0] = (byte)(dt.Year & 0xFF);
+            DateBuf[1] = (byte)((dt.Year & 0xFF00) >> 8);
+            DateBuf[2] = (byte)(dt.Month & 0xFF);
+            DateBuf[3] = (byte)(dt.Day & 0xFF);
+            DateBuf[4] = (byte)(dt.Hour & 0xFF);
+            DateBuf[5] = (byte)(dt.Minute & 0xFF);
+            DateBuf[6] = (byte)(dt.Second & 0xFF);
+            DateBuf[7] = (byte)(dt.Millisecond & 0xFF);
+            DateBuf[8] = (byte)((dt.Millisecond & 0xFF00) >> 8);
             Array.Copy(RfBuf, 0, DateBuf, 9, 280);
             // The record is queued for workerObject rather than written here.
             workerObject.msgQueue.Enqueue(DateBuf);
