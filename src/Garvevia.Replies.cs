@@ -791,11 +791,9 @@ namespace SollaNor
         {
             CmdOne cmd = new CmdOne();
             CmdHead hd = new CmdHead();
-            ListView.SelectedIndexCollection index = TempView.SelectedIndices;
-            var num = TempView.SelectedItems.Count;
             // Each selected temporary entry is deleted on the device by its stored index. After a
             // timeout that entry is deselected and the loop stops, so it stays in the list.
-            foreach (int n in index)
+            foreach (int n in TempView.SelectedIndices)
             {
                 BytesWait = sizeof(SndAck);
                 TslResult.Text = "";
