@@ -840,7 +840,7 @@ namespace SollaNor
             foreach (DevDefin dd in MoveToMainList)
             {
                 // Entries of type 55 are skipped and never written to the main list.
-                if (dd.Type != 55)
+                if (dd.Type != Dev_Convertor)
                 {
                     cmd.Head = SetCommonField(hd, sizeof(CmdDevice) - 7);
                     cmd.DevFlag = 128;
