@@ -149,11 +149,11 @@ namespace SollaNor
                                 break;
                         }
                         string str = GetStringFromStringAck();
-                        // The reply has the form "host;port". tmp_str[1] throws
+                        // The reply has the form "host;port". fields[1] throws
                         // IndexOutOfRangeException if the string has no ';'.
-                        string[] tmp_str = str.Split(';');
-                        DomainBox.Text = tmp_str[0];
-                        RemotePortBox.Text = tmp_str[1];
+                        string[] fields = str.Split(';');
+                        DomainBox.Text = fields[0];
+                        RemotePortBox.Text = fields[1];
                         break;
                     }
                 case UdCmd.UD_RDOM_ADD:
@@ -176,9 +176,9 @@ namespace SollaNor
                                 break;
                         }
                         string str = GetStringFromStringAck();
-                        string[] tmp_str = str.Split(';');
-                        DomainAddBox.Text = tmp_str[0];
-                        RemoteAddPortBox.Text = tmp_str[1];
+                        string[] fields = str.Split(';');
+                        DomainAddBox.Text = fields[0];
+                        RemoteAddPortBox.Text = fields[1];
                         break;
                     }
                 case UdCmd.UD_RSQR:
@@ -189,9 +189,9 @@ namespace SollaNor
                         // starts with one. If the string is empty, str[0] throws.
                         if (str[0] != '/')
                             DomainBox.Text += "/";
-                        string[] tmp_str = str.Split(';');
-                        DomainBox.Text += tmp_str[0];
-                        PinBox.Text = tmp_str[1];
+                        string[] fields = str.Split(';');
+                        DomainBox.Text += fields[0];
+                        PinBox.Text = fields[1];
                         break;
                     }
                 case UdCmd.UD_RSQR_ADD:
@@ -199,11 +199,11 @@ namespace SollaNor
                         string str = GetStringFromStringAck();
                         if (str[0] != '/')
                             DomainAddBox.Text += "/";
-                        string[] tmp_str = str.Split(';');
-                        DomainAddBox.Text += tmp_str[0];
+                        string[] fields = str.Split(';');
+                        DomainAddBox.Text += fields[0];
                         // The second field is the on/off flag for the additional server; only the
                         // text "1" counts as enabled.
-                        chkUseAdditionalSrv.Checked = (tmp_str[1] == "1");
+                        chkUseAdditionalSrv.Checked = (fields[1] == "1");
                         break;
                     }
                 case UdCmd.UD_RAPN:
@@ -211,10 +211,10 @@ namespace SollaNor
                         string str = GetStringFromStringAck();
                         // The format is "apn;login;password". All three fields must be present or
                         // the indexing throws.
-                        string[] tmp_str = str.Split(';');
-                        apn_name.Text = tmp_str[0];
-                        apn_login.Text = tmp_str[1];
-                        apn_pass.Text = tmp_str[2];
+                        string[] fields = str.Split(';');
+                        apn_name.Text = fields[0];
+                        apn_login.Text = fields[1];
+                        apn_pass.Text = fields[2];
                         break;
                     }
                 // All of these commands return a plain SndAck whose only payload is Flags, which
