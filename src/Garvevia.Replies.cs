@@ -68,10 +68,10 @@ namespace SollaNor
                         try
                         {
                             DateTime dt = new DateTime(year, month, day);
-                            DateTime dt1 = new DateTime(2018, 7, 31);
+                            DateTime channelCutoff = new DateTime(2018, 7, 31);
                             // Only firmware built after 31.07.2018 gets the channel group. A build
                             // dated exactly on that day counts as older.
-                            if (dt > dt1)
+                            if (dt > channelCutoff)
                             {
                                 groupBox30.Visible = bChannal = true;
                             }
