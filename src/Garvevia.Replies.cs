@@ -656,14 +656,14 @@ namespace SollaNor
 
         #region 03.01 Методы протокола обмена МБ ББ. Кадры - ЗАПРОС КОМАНДЫ. Класс CmdRequest
 
-        unsafe private void SendCmdRequest(UdCmd n)
+        unsafe private void SendCmdRequest(UdCmd command)
         {
             CmdRequest cmd = new CmdRequest();
             // The length passed is the frame size minus 7, the bytes outside the length field. The
             // CRC covers only the 2-byte command code.
             cmd.Head = SetCommonField(new CmdHead(), sizeof(CmdRequest) - 7);
-            cmd.Cmd = (ushort)n;
-            sendCmd = n;
+            cmd.Cmd = (ushort)command;
+            sendCmd = command;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
             // Reset comes before sending so that a stale signal cannot satisfy the wait. WaitOne
             // blocks the calling thread for up to DelayAnswer.
