@@ -23,7 +23,7 @@ namespace SollaNor
             var Msg = new CmdMsg();
             // The size field counts from after itself, so the header fields not included in it are
             // subtracted from the struct size.
-            Msg.Head = (CmdHead) SetCommonField(new CmdHead(), sizeof (CmdMsg) - 0x7);
+            Msg.Head = SetCommonField(new CmdHead(), sizeof (CmdMsg) - 0x7);
             Msg.Cmd = (ushort) command;
             sendCmd = command;
             // The payload CRC covers only the 2-byte command code.
@@ -105,7 +105,7 @@ namespace SollaNor
             // and 2 CRC bytes per block.
             int len = n + 1 + 2 + 2 + (lc*2);
             var Msg = new StringCmd();
-            Msg.Head = (CmdHead) SetCommonField(new CmdHead(), n);
+            Msg.Head = SetCommonField(new CmdHead(), n);
             Msg.Cmd = (ushort) cmd;
             sendCmd = cmd;
 
@@ -243,7 +243,7 @@ namespace SollaNor
         unsafe bool SendCmdOne(UdCmd command, ushort val)
         {
             var Msg = new CmdOne();
-            Msg.Head = (CmdHead) SetCommonField(new CmdHead(), sizeof (CmdOne) - 0x7);
+            Msg.Head = SetCommonField(new CmdHead(), sizeof (CmdOne) - 0x7);
             Msg.Cmd = (ushort) command;
             sendCmd = command;
             Msg.DIFS = DIF_VAR;
