@@ -273,9 +273,7 @@ namespace SollaNor
             ulong value = array[index];
             for (int i = index + 1; i < end; i++)
             {
-                byte cc = array[i];
-                ulong power = (ulong) (cc*Math.Pow(0x100, j)); // 256
-                value += power;
+                value += (ulong) (array[i]*Math.Pow(0x100, j)); // 256
                 j++;
             }
             return value;
@@ -599,8 +597,7 @@ namespace SollaNor
                                             jj--;
                                         }
                                         ResValue = GetLongFromByte(ref MsgBuf, j, j + 4);
-                                        uint tmpResValue = (uint) ResValue;
-                                        str2 = tmpResValue.ToString();
+                                        str2 = ((uint) ResValue).ToString();
                                         logStr = logStr + "\r\n   Value: " + str2 + " " + s + "\r\n";
                                         // Moves past the length byte, the text and a value as wide
                                         // as the DIF's data length, then skips the generic log
