@@ -296,7 +296,7 @@ namespace SollaNor
             ValueStruct vms;
             int sizev = 0;
             int lenn;
-            int ifff;
+            int k;
             sbyte iv;
             try
             {
@@ -321,9 +321,9 @@ namespace SollaNor
                         ListDif.Add(vl);
                     }
                     str1 = "0x";
-                    for (ifff = 0; ifff < ListDif.Count; ifff++)
+                    for (k = 0; k < ListDif.Count; k++)
                     {
-                        str1 = str1 + String.Format("{0:X2}", ListDif[ifff]);
+                        str1 = str1 + String.Format("{0:X2}", ListDif[k]);
                     }
                     logStr = logStr + "   DIB: " + str1 + "  VIB: 0x";
                     vl = MsgBuf[indx++];
@@ -340,9 +340,9 @@ namespace SollaNor
                         ListVif.Add(vl);
                     }
                     str1 = "";
-                    for (ifff = 0; ifff < ListVif.Count; ifff++)
+                    for (k = 0; k < ListVif.Count; k++)
                     {
-                        str1 = str1 + String.Format("{0:X2}", ListVif[ifff]);
+                        str1 = str1 + String.Format("{0:X2}", ListVif[k]);
                     }
                     logStr = logStr + str1 + "  VAL: 0x";
                     vms = new ValueStruct();
