@@ -356,7 +356,7 @@ namespace SollaNor
                     // little-endian.
                     switch (ListDif[0] & DIF_SPECIAL)
                     {
-                        case 0x01:
+                        case DIF_INT_8:
                             if ((indx >= len))
                             {
                                 return 0xA5;
@@ -374,7 +374,7 @@ namespace SollaNor
                             str2 = vl.ToString();
                             logStr = logStr + String.Format("{0:X2}\r\n", vl);
                             break;
-                        case 0x02:
+                        case DIF_INT_16:
                             if (((indx + 1) >= len))
                             {
                                 return 0xA5;
@@ -387,7 +387,7 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 2;
                             break;
-                        case 0x03:
+                        case DIF_INT_24:
                             if (((indx + 2) >= len))
                             {
                                 return 0xA5;
@@ -400,7 +400,7 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 3;
                             break;
-                        case 0x04: // Long
+                        case DIF_INT_32: // Long
                             if (((indx + 3) >= len))
                             {
                                 logStr = logStr + "\r\n";
@@ -423,7 +423,7 @@ namespace SollaNor
 
                             indx += 4;
                             break;
-                        case 0x05:
+                        case DIF_REAL_32:
                             if (((indx + 3) >= len))
                             {
                                 logStr = logStr + "\r\n";
@@ -446,7 +446,7 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 4;
                             break;
-                        case 0x06:
+                        case DIF_INT_48:
                             if (((indx + 5) >= len))
                             {
                                 return 0xA5;
@@ -459,7 +459,7 @@ namespace SollaNor
                             logStr = logStr + String.Format("{0:x12}\r\n", ResValue);
                             indx += 6;
                             break;
-                        case 0x07:
+                        case DIF_INT_64:
                             if (((indx + 7) >= len))
                             {
                                 logStr = logStr + "\r\n";
@@ -472,7 +472,7 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 8;
                             break;
-                        case 0x09:
+                        case DIF_BCD_2:
                             if ((indx >= len))
                             {
                                 return 0xA5;
@@ -483,7 +483,7 @@ namespace SollaNor
                             str2 = String.Format("{0:X2}", MsgBuf[indx]).TrimStart('0').PadLeft(1, '0');
                             indx++;
                             break;
-                        case 0x0A:
+                        case DIF_BCD_4:
                             if (((indx + 1) >= len))
                             {
                                 return 0xA5;
@@ -495,7 +495,7 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 2;
                             break;
-                        case 0x0B:
+                        case DIF_BCD_6:
                             if (((indx + 2) >= len))
                             {
                                 return 0xA5;
@@ -519,7 +519,7 @@ namespace SollaNor
                             vms.size = 24;
                             vms.result = ResValue;
                             break;
-                        case 0x0C: // BCD 4
+                        case DIF_BCD_8: // BCD 4
                             if (((indx + 3) >= len))
                             {
                                 return 0xA5;
@@ -539,7 +539,7 @@ namespace SollaNor
                             vms.size = 32;
                             vms.result = ResValue;
                             break;
-                        case 0x0E:
+                        case DIF_BCD_12:
                             if (((indx + 5) >= len))
                             {
                                 return 0xA5;
@@ -551,9 +551,9 @@ namespace SollaNor
                             vms.result = ResValue;
                             indx += 6;
                             break;
-                        case 0x00: // No Data
+                        case DIF_NO_DATA: // No Data
                             break;
-                        case 0x0F:
+                        case DIF_SPECIAL:
                             break;
                     }
                     // Reached with sizev 0 only if the first record of the call has no data width;
