@@ -663,7 +663,7 @@ namespace SollaNor
                                             t = true;
                                             break;
                                         case 0x08: // Энергия в Дж 10^(n) 
-                                            if ((dev.Type == 4) && (dev.Man == StringToMan("BTR")) && (dev.Vers == 00))
+                                            if ((dev.Type == Dev_Teplo) && (dev.Man == StringToMan("BTR")) && (dev.Vers == 00))
                                             {
                                                 // This device type, manufacturer and version get a
                                                 // different energy scale (unit id 9) instead of kJ.
@@ -685,7 +685,7 @@ namespace SollaNor
                                             t = true;
                                             break;
                                         case 0x18: // Масса 10^(n-3) 
-                                            if (dev.Type == 4)
+                                            if (dev.Type == Dev_Teplo)
                                             {
                                                 // For device type 4 mass is shown in tonnes, hence
                                                 // the extra -3 compared with kg.
@@ -812,7 +812,7 @@ namespace SollaNor
                                                 ii += (pow10 & 0x03) - 3;
                                                 // Pressure for device type 4 gets unit id 0x21
                                                 // instead of 0x20; the scaling is the same.
-                                                if (dev.Type == 4)
+                                                if (dev.Type == Dev_Teplo)
                                                 {
                                                     vms.edId = 0x21; // мПа
                                                 }
