@@ -658,7 +658,7 @@ namespace SollaNor
                                             // in kWh, so the offset is n-6. Example: VIF 0x03 with
                                             // raw 12345 gives ii -3, shown as "12.345".
                                             ii += (pow10 & 0x07) - 0x06;
-                                            vms.edId = 2; // кВт*ч
+                                            vms.edId = Ed_kWh; // кВт*ч
                                             getTarifEnergyRec(dev.Type, ref ListDif, ref vms);
                                             t = true;
                                             break;
@@ -673,14 +673,14 @@ namespace SollaNor
                                             else
                                             {
                                                 ii += (pow10 & 0x07) - 3;
-                                                vms.edId = 6; // кДж
+                                                vms.edId = Ed_kJ; // кДж
                                             }
                                             getTarifEnergyRec(dev.Type, ref ListDif, ref vms);
                                             t = true;
                                             break;
                                         case 0x10: // Объем 10^(n-6) 
                                             ii += (pow10 & 0x07) - 0x06;
-                                            vms.edId = 0x0A; // куб. м
+                                            vms.edId = Ed_m3; // куб. м
                                             getTarifVolumeRec(dev.Type, ref ListDif, ref vms);
                                             t = true;
                                             break;
@@ -690,19 +690,19 @@ namespace SollaNor
                                                 // For device type 4 mass is shown in tonnes, hence
                                                 // the extra -3 compared with kg.
                                                 ii += (pow10 & 0x07) - 0x06;
-                                                vms.edId = 0xE; // т 
+                                                vms.edId = Ed_t; // т 
                                             }
                                             else
                                             {
                                                 ii += (pow10 & 0x07) - 3;
-                                                vms.edId = 0xD; // кг
+                                                vms.edId = Ed_kg; // кг
                                             }
                                             getTarifMassRec(dev.Type, ref ListDif, ref vms);
                                             t = true;
                                             break;
                                         case 0x28: // Мощность в Вт 10^(n-3) 
                                             ii += (pow10 & 0x07) - 3;
-                                            vms.edId = 0x15; // Вт
+                                            vms.edId = Ed_W; // Вт
                                             getTarifPowerRec(dev.Type, ref vms);
                                             t = true;
                                             break;
@@ -714,25 +714,25 @@ namespace SollaNor
                                             break;
                                         case 0x38: // Объёмный расход 10^(n-6) 
                                             ii += (pow10 & 0x07) - 0x06;
-                                            vms.edId = 0x19; // куб.м/ч
+                                            vms.edId = Ed_m3h; // куб.м/ч
                                             getTarifVolumeFlowRateRec(ref ListDif, ref vms);
                                             t = true;
                                             break;
                                         case 0x40: // Объёмный расход 10^(n-7) 
                                             ii += (pow10 & 0x07) - 0x07;
-                                            vms.edId = 0x1A; // куб.м/мин
+                                            vms.edId = Ed_m3m; // куб.м/мин
                                             getTarifVolumeFlowRateRec(ref ListDif, ref vms);
                                             t = true;
                                             break;
                                         case 0x48: // Объемный расход 10^(n-9)
                                             ii += (pow10 & 0x07) - 9;
-                                            vms.edId = 0x1B; // куб.м/c
+                                            vms.edId = Ed_m3s; // куб.м/c
                                             getTarifVolumeFlowRateRec(ref ListDif, ref vms);
                                             t = true;
                                             break;
                                         case 0x50: // Массовый расход 10^(n-3)
                                             ii += (pow10 & 0x07) - 3;
-                                            vms.edId = 0x1C; // кг/ч
+                                            vms.edId = Ed_kgh; // кг/ч
                                             getTarifMassFlowRateRec(ref vms);
                                             t = true;
                                             break;
@@ -927,7 +927,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = ((ListVif[ListVif.Count - 1] == 0x02) ? (ushort) 4 : (ushort) 3);
+                                        vms.edId = ((ListVif[ListVif.Count - 1] == 0x02) ? Ed_kVARh : Ed_VARh);
                                         getTarifReactiveEnergyRec(ref ListDif, ref vms);
                                         ListValue.Add(vms);
                                         logStr = logStr + "   " + getValueStr(dev.Type, ref vms) + "\r\n";
@@ -1064,7 +1064,7 @@ namespace SollaNor
                                         // The signal level is the value's byte just consumed,
                                         // read as signed dBm, as in the log line.
                                         vms.val = String.Format("{0}", (sbyte) MsgBuf[indx - 1]);
-                                        vms.edId = 0x29; // дБм 
+                                        vms.edId = Ed_dBm; // дБм 
                                         vms.titleId = 27;
                                         ListValue.Add(vms);
                                         iv = (sbyte) vms.result;
