@@ -966,7 +966,7 @@ namespace SollaNor
                                                      "   Firmware Ver: " +
                                                      String.Format("{0:X2}.{1:X2}\r\n", MsgBuf[indx - 1],
                                                          MsgBuf[indx - 2]);
-                                            vms.titleId = 49;
+                                            vms.titleId = Title_FirmwareVer;
                                         }
                                         else
                                         {
@@ -988,7 +988,7 @@ namespace SollaNor
                                         vms.prefixNum = 0;
                                         vms.val = str2;
                                         vms.edId = 0;
-                                        vms.titleId = 49;
+                                        vms.titleId = Title_FirmwareVer;
                                         ListValue.Add(vms);
                                         TechValue.Add(vms);
                                         logStr = logStr + String.Format("0x{0:X2}{1:X2}\r\n", MsgBuf[indx - 1], MsgBuf[indx - 2]) +
@@ -1002,7 +1002,7 @@ namespace SollaNor
                                             vms.prefixNum = 0;
                                             vms.val = str2;
                                             vms.edId = 0;
-                                            vms.titleId = 60;
+                                            vms.titleId = Title_Alarm;
                                             ListValue.Add(vms);
                                             TechValue.Add(vms);
                                             logStr = logStr + "   ";
@@ -1053,7 +1053,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.edId = 0;
-                                        vms.titleId = 50;
+                                        vms.titleId = Title_FirmwareId;
                                         ListValue.Add(vms);
                                         TechValue.Add(vms);
                                         logStr = logStr + "   Firmware Id: " + str2 + "\r\n";
@@ -1065,7 +1065,7 @@ namespace SollaNor
                                         // read as signed dBm, as in the log line.
                                         vms.val = String.Format("{0}", (sbyte) MsgBuf[indx - 1]);
                                         vms.edId = Ed_dBm; // дБм 
-                                        vms.titleId = 27;
+                                        vms.titleId = Title_SignalLevel;
                                         ListValue.Add(vms);
                                         iv = (sbyte) vms.result;
                                         logStr = logStr + "   Уровень сигнала: " +
