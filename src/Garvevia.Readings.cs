@@ -45,7 +45,7 @@ namespace SollaNor
 
         private bool getTarifTempDiffRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = DIF_BCD_8;
+            value.titleId = Title_TempDiff;
             if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x20))
             {
                 value.prefixNum = 1;
@@ -59,7 +59,7 @@ namespace SollaNor
 
         private bool getTarifTempExternalRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = DIF_VAR;
+            value.titleId = Title_TempExternal;
             // 0x00 and 0x40 map to title 34, and 0x10 and 0x50 to title 36. Bit 0x40 chooses
             // prefix 1 or 2.
             if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x0))
@@ -87,7 +87,7 @@ namespace SollaNor
 
         private bool getTarifPressureRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = DIF_BCD_12;
+            value.titleId = Title_Pressure;
             if ((dif.Count == 2)
                 && ((dif[dif.Count - 1] == 0x0)
                     || (dif[dif.Count - 1] == 0x10)
