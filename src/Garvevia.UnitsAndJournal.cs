@@ -515,7 +515,7 @@ namespace SollaNor
             // sizeof(SndAck) bytes.
             BytesWait = sizeof( SndAck );	// отвечает только ACK
             // The length passed excludes 7 bytes of frame overhead, as the note says.
-            Msg.Head = (CmdHead)SetCommonField( Head, sizeof( CmdOne ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
+            Msg.Head = SetCommonField( Head, sizeof( CmdOne ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
             Msg.Cmd = 0x0C; //Новый код очистки журнала
             sendCmd = UdCmd.UD_CJOURNAL;
             Msg.DIFS = 0x0D;
@@ -603,7 +603,7 @@ namespace SollaNor
 
             while( true ) {
                 BytesWait = sizeof( StringAck );
-                Msg.Head = (CmdHead)SetCommonField( Head, sizeof( CmdVal1 ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
+                Msg.Head = SetCommonField( Head, sizeof( CmdVal1 ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
                 Msg.Cmd = 0x0F02;
                 sendCmd = UdCmd.UD_TVAL;
 
