@@ -29,8 +29,7 @@ namespace SollaNor
                 return false;
             }
             isChange = false;
-            ushort presEd = edId;
-            switch (presEd) {
+            switch (edId) {
                 // Energy factors use 4.1868 for calorie to joule and 3600 in the watt-hour rows.
                 // For example, 2 in unit 6 becomes 2000 in unit 5.
                 case 5: { //Gcal
@@ -373,12 +372,10 @@ namespace SollaNor
 
         // Парсим шестнадцатеричную строку в число
         private uint TextToHex( string txt ) {
-            uint t = 0;
             // Parses as Int32 and then casts, so eight hex digits above 7FFFFFFF keep their bit
             // pattern. For example, "FFFFFFFF" gives 0xFFFFFFFF. Non-hex text throws
             // FormatException.
-            t = (uint)Int32.Parse( txt, System.Globalization.NumberStyles.HexNumber );
-            return t;
+            return (uint)Int32.Parse( txt, System.Globalization.NumberStyles.HexNumber );
         }
 
         // Парсим строку в число BCD
@@ -478,8 +475,7 @@ namespace SollaNor
         private void btnReadMode_Click( object sender, EventArgs e ) {
             if( !CheckComOpen() ) return;
             // Both radio buttons are updated only when the command was sent and its answer parsed.
-            bool now = SendCommand( UdCmd.UD_ROMODE );
-            if( now ) {
+            if( SendCommand( UdCmd.UD_ROMODE ) ) {
                 if( ParsePacket() ) {
                     // Flags 0 selects receive and 1 selects listen. Any other value leaves both
                     // buttons unchecked.
@@ -556,10 +552,9 @@ namespace SollaNor
             string fileName = saveFileDialog1.FileName;
             TslResult.Text = String.Empty;
             TslResult.Invalidate();
-            FileMode fm = FileMode.Create;
             // FileMode.Create truncates an existing file, so a new download replaces the old
             // content.
-            writer = new BinaryWriter( File.Open( fileName, fm ) );
+            writer = new BinaryWriter( File.Open( fileName, FileMode.Create ) );
 
             bEndDownload = false;
             btnAbortDownLoad.Enabled = true;
@@ -582,8 +577,7 @@ namespace SollaNor
         /// </summary>
         private unsafe void Download() {
             uint curPos = 0;
-            DateTime curNow = DateTime.Now;
-            DateTime curTime = DateTime.SpecifyKind(curNow, DateTimeKind.Utc );
+            DateTime curTime = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Utc );
             int year = curTime.Year;
             int mon = curTime.Month;
             int day = curTime.Day;
@@ -779,8 +773,7 @@ namespace SollaNor
             // blank lines and a timestamp header, so repeated saves accumulate in one file.
             bool isAppend = File.Exists( fileName );
             using( System.IO.FileStream fs = new System.IO.FileStream( fileName, isAppend ? System.IO.FileMode.Append : System.IO.FileMode.CreateNew ) ) {
-                DateTime curNow = DateTime.Now;
-                decLine = String.Format("\r\n\r\n{0:dd/MM/yyy  HH:mm:ss}\r\n", curNow);
+                decLine = String.Format("\r\n\r\n{0:dd/MM/yyy  HH:mm:ss}\r\n", DateTime.Now);
                 byte[] array = System.Text.Encoding.Default.GetBytes(decLine);
                 fs.Write( array, 0, array.Length );
 
