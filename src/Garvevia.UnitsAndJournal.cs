@@ -512,9 +512,9 @@ namespace SollaNor
             BytesWait = sizeof( SndAck );	// отвечает только ACK
             // The length passed excludes 7 bytes of frame overhead, as the note says.
             Msg.Head = SetCommonField( Head, sizeof( CmdOne ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
-            Msg.Cmd = 0x0C; //Новый код очистки журнала
+            Msg.Cmd = (ushort)UdCmd.UD_CJOURNAL; //Новый код очистки журнала
             sendCmd = UdCmd.UD_CJOURNAL;
-            Msg.DIFS = 0x0D;
+            Msg.DIFS = DIF_VAR;
             Msg.VIFS = 0x7C;
             // The CRC covers the 6 bytes that start at Cmd. If fields between Cmd and CRC_B2 are
             // added or resized, this length must follow.
@@ -598,10 +598,10 @@ namespace SollaNor
             while( true ) {
                 BytesWait = sizeof( StringAck );
                 Msg.Head = SetCommonField( Head, sizeof( CmdVal1 ) - 7 ); //Размер пакета -7 -(2+1+1+2+д)
-                Msg.Cmd = 0x0F02;
+                Msg.Cmd = (ushort)UdCmd.UD_TVAL;
                 sendCmd = UdCmd.UD_TVAL;
 
-                Msg.DIFS = 0x0D;
+                Msg.DIFS = DIF_VAR;
                 Msg.VIFS = 0x7C;
                 Msg.RecInfo = RecInfo;
                 // Here the CRC covers 8 bytes from Cmd, two more than in ClearJournal, because
