@@ -14,7 +14,7 @@ namespace SollaNor
         /// </summary>
         private bool getTarifFlowTempRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = 30;
+            value.titleId = Title_TempFlow;
             // Count is tested before the index, so && keeps an empty or short list from being
             // indexed. Any other length or last byte leaves the default title and keeps the
             // caller's prefixNum and postfixNum.
@@ -28,7 +28,7 @@ namespace SollaNor
                 // helpers, last bytes with bit 0x40 set fall in the prefix 2 group, where 0x40,
                 // 0x50, 0x60 give postfix 1, 2, 3 in the same way.
                 value.postfixNum = (1 + (dif[dif.Count - 1] >> 4));
-                value.titleId = 17;
+                value.titleId = Title_Temp;
             }
             else if ((dif.Count == 2)
                     && ((dif[dif.Count - 1] == 0x40)
@@ -38,7 +38,7 @@ namespace SollaNor
                 value.prefixNum = 2;
                 value.postfixNum = ((dif[dif.Count - 1] &
                                     ~(Byte)(0x40 | 0x80)) >> 4) + 1;
-                value.titleId = 17;
+                value.titleId = Title_Temp;
             }
             return true;
         }
@@ -65,22 +65,22 @@ namespace SollaNor
             if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x0))
             {
                 value.prefixNum = 1;
-                value.titleId = 34;
+                value.titleId = Title_TempColWater;
             }
             else if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x10))
             {
                 value.prefixNum = 1;
-                value.titleId = 36;
+                value.titleId = Title_TempAir;
             }
             else if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x40))
             {
                 value.prefixNum = 2;
-                value.titleId = 34;
+                value.titleId = Title_TempColWater;
             }
             else if ((dif.Count == 2) && (dif[dif.Count - 1] == 0x50))
             {
                 value.prefixNum = 2;
-                value.titleId = 36;
+                value.titleId = Title_TempAir;
             }
             return true;
         }
@@ -115,11 +115,11 @@ namespace SollaNor
             switch (devType)
             {
                 case 4:
-                    value.titleId = 29;
+                    value.titleId = Title_TermalPower;
                     break;
 
                 default:
-                    value.titleId = 9;
+                    value.titleId = Title_Power;
                     break;
             }
             return true;
@@ -127,7 +127,7 @@ namespace SollaNor
 
         private bool getTarifVolumeFlowRateRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = 32;
+            value.titleId = Title_CoolantFlowRate;
             if ((dif.Count == 2)
                 && ((dif[dif.Count - 1] == 0x0)
                     || (dif[dif.Count - 1] == 0x10)
@@ -135,7 +135,7 @@ namespace SollaNor
             {
                 value.prefixNum = 1;
                 value.postfixNum = (1 + (dif[dif.Count - 1] >> 4));
-                value.titleId = 10;
+                value.titleId = Title_VolumeFlowRate;
             }
             else if ((dif.Count == 2)
                     && ((dif[dif.Count - 1] == 0x40)
@@ -144,13 +144,13 @@ namespace SollaNor
             {
                 value.prefixNum = 2;
                 value.postfixNum = ((dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4) + 1;
-                value.titleId = 10;
+                value.titleId = Title_VolumeFlowRate;
             }
             return true;
         }
         private bool getTarifMassFlowRateRec(ref ValueStruct value)
         {
-            value.titleId = 11;
+            value.titleId = Title_MassFlowRate;
             return true;
         }
 
@@ -163,11 +163,11 @@ namespace SollaNor
                 case 6:
                 case 7:
                 case 22:
-                    value.titleId = 46;
+                    value.titleId = Title_WaterMass;
                     break;
 
                 default:
-                    value.titleId = 6;
+                    value.titleId = Title_Mass;
                     break;
             }
             if ((dif.Count == 2)
@@ -190,13 +190,13 @@ namespace SollaNor
                     && (dif[dif.Count - 1] == 0x30))
             {
                 value.prefixNum = 1;
-                value.titleId = 33;
+                value.titleId = Title_MassOfDemand;
             }
             else if ((dif.Count == 2)
                     && (dif[dif.Count - 1] == 0x70))
             {
                 value.prefixNum = 2;
-                value.titleId = 33;
+                value.titleId = Title_MassOfDemand;
             }
             return true;
         }
@@ -206,21 +206,21 @@ namespace SollaNor
             switch (devType)
             {
                 case 3:
-                    value.titleId = 45;
+                    value.titleId = Title_GasVolume;
                     break;
 
                 case 4:
-                    value.titleId = 28;
+                    value.titleId = Title_CoolantVolume;
                     break;
 
                 case 6:
                 case 7:
                 case 22:
-                    value.titleId = 44;
+                    value.titleId = Title_WaterVolume;
                     break;
 
                 default:
-                    value.titleId = 5;
+                    value.titleId = Title_Volume;
                     break;
             }
             if ((dif.Count == 2) 
@@ -242,7 +242,7 @@ namespace SollaNor
             else if ((dif.Count == 2)
                     && (dif[dif.Count - 1] == 0x30))
             {
-                value.titleId = 39;
+                value.titleId = Title_VolumeAdditionIn;
             }
             return true;
         }
@@ -251,15 +251,15 @@ namespace SollaNor
             switch (devType)
             {
                 case 2:
-                    value.titleId = 2;
+                    value.titleId = Title_ElectroEnergy;
                     break;
 
                 case 4:
-                    value.titleId = 4;
+                    value.titleId = Title_TermalEnergy;
                     break;
 
                 default:
-                    value.titleId = 1;
+                    value.titleId = Title_Energy;
                     break;
             }
             // For device type 2 the tariff branches below never match here. Bit 0x40 of the last
@@ -309,7 +309,7 @@ namespace SollaNor
             {
                 //тариф отпущенная
                 value.postfixNum = (dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4;
-                value.titleId = 41;
+                value.titleId = Title_ElectroEnergyRev;
             }
             else if ((devType == 2)
                     && (dif.Count == 3)
@@ -321,7 +321,7 @@ namespace SollaNor
                 value.postfixNum = 3 + (dif[dif.Count - 1] >> 4);
                 if ((dif[1] & 0x40) == 0x40)
                 {
-                    value.titleId = 41;
+                    value.titleId = Title_ElectroEnergyRev;
                 }
             }
             return true;
@@ -329,14 +329,14 @@ namespace SollaNor
 
         private bool getTarifReactiveEnergyRec(ref List<Byte> dif, ref ValueStruct value)
         {
-            value.titleId = 3;
+            value.titleId = Title_ReactiveEnergy;
             if ((dif.Count == 2)
                 && ((dif[dif.Count - 1] == 0x10)
                     || (dif[dif.Count - 1] == 0x20)
                     || (dif[dif.Count - 1] == 0x30)))
             {
                 value.postfixNum = dif[dif.Count - 1] >> 4;
-                value.titleId = 3;
+                value.titleId = Title_ReactiveEnergy;
             }
             else if ((dif.Count == 2)
                     && ((dif[dif.Count - 1] == 0x50)
@@ -345,7 +345,7 @@ namespace SollaNor
             {
                 //тариф отпущенная
                 value.postfixNum = (dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4;
-                value.titleId = 40;
+                value.titleId = Title_ReactiveEnergyRev;
             }
             else if ((dif.Count == 3)
                     && ((dif[dif.Count - 1] == 0x10) 
@@ -356,7 +356,7 @@ namespace SollaNor
                 value.postfixNum = 3 + (dif[dif.Count - 1] >> 4);
                 if ((dif[1] & 0x40) == 0x40)
                 {
-                    value.titleId = 40;
+                    value.titleId = Title_ReactiveEnergyRev;
                 }
             }
             return true;
