@@ -114,7 +114,7 @@ namespace SollaNor
             // other type gets title 9.
             switch (devType)
             {
-                case 4:
+                case Dev_Teplo:
                     value.titleId = Title_TermalPower;
                     break;
 
@@ -371,11 +371,11 @@ namespace SollaNor
             {
                 switch (devType)
                 {
-                    case 2:
+                    case Dev_Electro:
                         result += string.Format("(тариф {0})", value.postfixNum);
                         break;
 
-                    case 4:
+                    case Dev_Teplo:
                         result += string.Format("(трубопровод {0})", value.postfixNum);
                         break;
 
