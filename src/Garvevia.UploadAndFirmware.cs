@@ -229,7 +229,7 @@ namespace SollaNor
         {
             Byte[] bufftosend = null;
             int sendlen;
-            long flen = (long)Fs.Length;
+            long flen = Fs.Length;
             // Number of chunks, rounded up: a 3200-byte file with HttpBufferSize 1500 gives 3 chunks
             // of 1500, 1500 and 200 bytes.
             int cycles = (int)Math.Ceiling((Convert.ToDouble(Fs.Length) / Convert.ToDouble(HttpBufferSize)));
@@ -309,7 +309,7 @@ namespace SollaNor
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             // The length field given to the header is the structure size less 7 bytes.
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0x8E;
             sendCmd = UdCmd.UD_WRFLEN;
             s.DIFS = DIF_VAR;
@@ -356,7 +356,7 @@ namespace SollaNor
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0x3001;
             sendCmd = UdCmd.UD_RCHAN;
             s.DIFS = DIF_VAR;
@@ -409,7 +409,7 @@ namespace SollaNor
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0x3002;
             sendCmd = UdCmd.UD_WCHAN;
             s.DIFS = DIF_VAR;
@@ -452,7 +452,7 @@ namespace SollaNor
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0x10C2;
             sendCmd = UdCmd.UD_LSERVER;
             s.DIFS = DIF_VAR;
@@ -709,7 +709,7 @@ namespace SollaNor
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0x1001;
             sendCmd = UdCmd.UD_PLSTART;
             s.DIFS = DIF_VAR;
@@ -789,7 +789,7 @@ namespace SollaNor
             StringCmd s = default(StringCmd);
             CmdHead h = default(CmdHead);
 
-            s.Head = (CmdHead)SetCommonField(h, Lsize);
+            s.Head = SetCommonField(h, Lsize);
             s.Cmd = (ushort)cmd;
             sendCmd = cmd;
             s.DIFS = DIF_VAR;
@@ -893,7 +893,7 @@ namespace SollaNor
             StringCmd s = default(StringCmd);
             CmdHead h = default(CmdHead);
 
-            s.Head = (CmdHead)SetCommonField(h, (int)Lsize);
+            s.Head = SetCommonField(h, (int)Lsize);
             s.Cmd = (ushort)cmd;
             sendCmd = cmd;
             s.DIFS = DIF_VAR;
@@ -963,12 +963,12 @@ namespace SollaNor
                 return;
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
-            s.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             s.Cmd = 0xF00B;
             sendCmd = UdCmd.UD_RESET;
             // The reset command carries zero DIFS, VIFS and value, unlike the other commands.
-            s.DIFS = (byte)0;
-            s.VIFS = (byte)0;
+            s.DIFS = 0;
+            s.VIFS = 0;
             s.val = 0;
             s.CRC_B2 = WMB_CRC((byte*)&s.Cmd, 6);
             WaitNKE.Reset();
