@@ -310,7 +310,7 @@ namespace SollaNor
             BytesWait = sizeof(SndAck);
             // The length field given to the header is the structure size less 7 bytes.
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0x8E;
+            s.Cmd = (ushort)UdCmd.UD_WRFLEN;
             sendCmd = UdCmd.UD_WRFLEN;
             s.DIFS = DIF_VAR;
             s.VIFS = 0x7C;
@@ -357,7 +357,7 @@ namespace SollaNor
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0x3001;
+            s.Cmd = (ushort)UdCmd.UD_RCHAN;
             sendCmd = UdCmd.UD_RCHAN;
             s.DIFS = DIF_VAR;
             s.VIFS = 0x7C;
@@ -410,7 +410,7 @@ namespace SollaNor
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0x3002;
+            s.Cmd = (ushort)UdCmd.UD_WCHAN;
             sendCmd = UdCmd.UD_WCHAN;
             s.DIFS = DIF_VAR;
             s.VIFS = 0x7C;
@@ -453,7 +453,7 @@ namespace SollaNor
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0x10C2;
+            s.Cmd = (ushort)UdCmd.UD_LSERVER;
             sendCmd = UdCmd.UD_LSERVER;
             s.DIFS = DIF_VAR;
             s.VIFS = 0x7C;
@@ -710,7 +710,7 @@ namespace SollaNor
             CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0x1001;
+            s.Cmd = (ushort)UdCmd.UD_PLSTART;
             sendCmd = UdCmd.UD_PLSTART;
             s.DIFS = DIF_VAR;
             s.VIFS = 0x7C;
@@ -964,7 +964,7 @@ namespace SollaNor
             CmdOne s = default(CmdOne);
             CmdHead h = default(CmdHead);
             s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            s.Cmd = 0xF00B;
+            s.Cmd = (ushort)UdCmd.UD_RESET;
             sendCmd = UdCmd.UD_RESET;
             // The reset command carries zero DIFS, VIFS and value, unlike the other commands.
             s.DIFS = 0;
