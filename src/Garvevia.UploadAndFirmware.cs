@@ -177,9 +177,9 @@ namespace SollaNor
                 return;
             };
             // For Debug output
-            using (FileStream sw = new FileStream("cfghead.txt", FileMode.Create))
+            using (FileStream fs = new FileStream("cfghead.txt", FileMode.Create))
             {
-                using (StreamWriter tw = new StreamWriter(sw))
+                using (StreamWriter tw = new StreamWriter(fs))
                 {
                     tw.Write(head, head.Length);
                     tw.Close();
