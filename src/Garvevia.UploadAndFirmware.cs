@@ -143,7 +143,7 @@ namespace SollaNor
         //*******************************
         private void CreateHeader()
         {
-            char[] wnd = { '/' };
+            char[] slash = { '/' };
             string[] hosts = new string[2];
             string[] sepr = { "://" };
             string[] url = new string[2];
@@ -151,9 +151,9 @@ namespace SollaNor
             // Get address from remote URL
             url = DomainBox.Text.Split(sepr, StringSplitOptions.RemoveEmptyEntries);
             if (url.Length > 1)
-                hosts = url[1].Split(wnd, 2, StringSplitOptions.RemoveEmptyEntries);
+                hosts = url[1].Split(slash, 2, StringSplitOptions.RemoveEmptyEntries);
             else
-                hosts = url[0].Split(wnd, 2, StringSplitOptions.RemoveEmptyEntries);
+                hosts = url[0].Split(slash, 2, StringSplitOptions.RemoveEmptyEntries);
 
             try
             {
@@ -190,7 +190,7 @@ namespace SollaNor
         //*******************************
         private bool ConnectToServer()
         {
-            char[] wnd = { '/' };
+            char[] slash = { '/' };
             string[] hosts = new string[2];
             string[] sepr = { "://" };
             string[] url = new string[2];
@@ -198,9 +198,9 @@ namespace SollaNor
             // Get address from remote URL
             url = DomainBox.Text.Split(sepr, StringSplitOptions.RemoveEmptyEntries);
             if (url.Length > 1)
-                hosts = url[1].Split(wnd, 2, StringSplitOptions.RemoveEmptyEntries);
+                hosts = url[1].Split(slash, 2, StringSplitOptions.RemoveEmptyEntries);
             else
-                hosts = url[0].Split(wnd, 2, StringSplitOptions.RemoveEmptyEntries);
+                hosts = url[0].Split(slash, 2, StringSplitOptions.RemoveEmptyEntries);
 
             try
             {
