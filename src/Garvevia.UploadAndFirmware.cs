@@ -1101,9 +1101,9 @@ namespace SollaNor
         {
             TslResult.Text = "";
             // The three fields are joined with ';', so none of them may contain ';' itself.
-            string reg = apn_name.Text + ";" + apn_login.Text + ";" + apn_pass.Text;
+            string apn = apn_name.Text + ";" + apn_login.Text + ";" + apn_pass.Text;
             BytesWait = sizeof(SndAck);
-            bool bwait = SendStringCmd(reg, UdCmd.UD_WAPN);
+            bool bwait = SendStringCmd(apn, UdCmd.UD_WAPN);
             if (bwait)
                 TslResult.Text = CmdOK;
             else
