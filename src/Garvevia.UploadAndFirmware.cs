@@ -23,8 +23,7 @@ namespace SollaNor
                 return;
             }
             saveFileDialog1.FileName = string.Format("I{0}.csv", ConfBox.Text);
-            DialogResult dialogResult = saveFileDialog1.ShowDialog();
-            if (dialogResult != DialogResult.OK)
+            if (saveFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
 
             string fileName = saveFileDialog1.FileName;
@@ -82,8 +81,7 @@ namespace SollaNor
         {
             openFileDialog1.Filter =
                  DatFilter;
-            DialogResult dialogResult = openFileDialog1.ShowDialog();
-            FileBox.Text = dialogResult == DialogResult.OK ? openFileDialog1.FileName : string.Empty;
+            FileBox.Text = openFileDialog1.ShowDialog() == DialogResult.OK ? openFileDialog1.FileName : string.Empty;
         }
         #endregion
 
@@ -481,8 +479,7 @@ namespace SollaNor
             if (!CheckComOpen())
                 return;
             openFileDialog1.Filter = "Файл программы Гермеса (*.gec)|*.gec|All files (*.*)|*.*";
-            DialogResult dialogResult = openFileDialog1.ShowDialog();
-            if (dialogResult != DialogResult.OK)
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
 
             if (!SendStartLoad())     // Send UD_PLSTART
@@ -601,8 +598,7 @@ namespace SollaNor
         {
             if (!CheckComOpen())
                 return;
-            DialogResult dialogResult = openFileDialog1.ShowDialog();
-            if (dialogResult != DialogResult.OK)
+            if (openFileDialog1.ShowDialog() != DialogResult.OK)
                 return;
 
             if (!SendStartLoad())     // Send UD_PLSTART
