@@ -105,13 +105,11 @@ namespace SollaNor
                 return;
             }
             Fs = new FileStream(FileBox.Text, FileMode.Open, FileAccess.Read);
-            long len = Fs.Length;
             // The Content-Length placeholder "ZYX" in the header pattern is replaced by the body
             // size, counted as the length of str2 plus the file length; the tail is not counted,
             // so str2 and the file together must make up the whole counted body.
-            blen = str2.Length + len;
-            string slen = string.Format("{0}", blen);
-            header = pattern.Replace("ZYX", slen);
+            blen = str2.Length + Fs.Length;
+            header = pattern.Replace("ZYX", string.Format("{0}", blen));
 
             // Order matters: the header text must exist before the connection is used, and the
             // header, file body and tail are written to one stream in that order with nothing
