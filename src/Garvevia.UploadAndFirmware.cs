@@ -1040,8 +1040,7 @@ namespace SollaNor
                 // body must have room for every line read.
                 fixed (byte* p = &body[devindex * sizeof(DevDefin)]) 
                 {
-                    IntPtr ptr = (IntPtr)p;
-                    System.Runtime.InteropServices.Marshal.StructureToPtr(d, ptr, false);
+                    System.Runtime.InteropServices.Marshal.StructureToPtr(d, (IntPtr)p, false);
                 }
                 devindex++;
             }
