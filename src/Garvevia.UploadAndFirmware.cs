@@ -302,10 +302,9 @@ namespace SollaNor
         {
             ushort val = Convert.ToUInt16(RfLenBox.Text);
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
             // The length field given to the header is the structure size less 7 bytes.
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_WRFLEN;
             sendCmd = UdCmd.UD_WRFLEN;
             s.DIFS = DIF_VAR;
@@ -350,9 +349,8 @@ namespace SollaNor
             TslResult.Text = "";
             TslResult.Invalidate();
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_RCHAN;
             sendCmd = UdCmd.UD_RCHAN;
             s.DIFS = DIF_VAR;
@@ -403,9 +401,8 @@ namespace SollaNor
             TslResult.Text = "";
             TslResult.Invalidate();
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_WCHAN;
             sendCmd = UdCmd.UD_WCHAN;
             s.DIFS = DIF_VAR;
@@ -446,9 +443,8 @@ namespace SollaNor
         private unsafe void LoadProgFromServer()
         {
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_LSERVER;
             sendCmd = UdCmd.UD_LSERVER;
             s.DIFS = DIF_VAR;
@@ -701,9 +697,8 @@ namespace SollaNor
         private unsafe bool SendStartLoad()
         {
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
             BytesWait = sizeof(SndAck);
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_PLSTART;
             sendCmd = UdCmd.UD_PLSTART;
             s.DIFS = DIF_VAR;
@@ -781,9 +776,8 @@ namespace SollaNor
             int LenBytes = Lsize + 1 + 2 + 2 + full * 2;
 
             StringCmd s = default(StringCmd);
-            CmdHead h = default(CmdHead);
 
-            s.Head = SetCommonField(h, Lsize);
+            s.Head = SetCommonField(default(CmdHead), Lsize);
             s.Cmd = (ushort)cmd;
             sendCmd = cmd;
             s.DIFS = DIF_VAR;
@@ -885,9 +879,8 @@ namespace SollaNor
             if (last != 0)
                 LenBytes += 2;
             StringCmd s = default(StringCmd);
-            CmdHead h = default(CmdHead);
 
-            s.Head = SetCommonField(h, (int)Lsize);
+            s.Head = SetCommonField(default(CmdHead), (int)Lsize);
             s.Cmd = (ushort)cmd;
             sendCmd = cmd;
             s.DIFS = DIF_VAR;
@@ -956,8 +949,7 @@ namespace SollaNor
             if (!CheckComOpen())
                 return;
             CmdOne s = default(CmdOne);
-            CmdHead h = default(CmdHead);
-            s.Head = SetCommonField(h, sizeof(CmdOne) - 7);
+            s.Head = SetCommonField(default(CmdHead), sizeof(CmdOne) - 7);
             s.Cmd = (ushort)UdCmd.UD_RESET;
             sendCmd = UdCmd.UD_RESET;
             // The reset command carries zero DIFS, VIFS and value, unlike the other commands.
