@@ -506,7 +506,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = DIF_BCD_4;
+            snd_packet.Cmd = (ushort)UdCmd.UD_RPERIOD;
             sendCmd = UdCmd.UD_RPERIOD;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -745,7 +745,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = DIF_BCD_6;
+            snd_packet.Cmd = (ushort)UdCmd.UD_RGSM;
             sendCmd = UdCmd.UD_RGSM;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
