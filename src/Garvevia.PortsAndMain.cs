@@ -23,7 +23,7 @@ namespace SollaNor
             BytesWait = sizeof(SndAck);
             // The length passed excludes the first 7 bytes of the frame, which sit ahead of the
             // counted part of the header.
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdOne) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdOne) - 7);
             snd.Cmd = 0xF011;
             sendCmd = UdCmd.UD_WNMODE;
             snd.DIFS = DIF_VAR;
@@ -77,7 +77,7 @@ namespace SollaNor
             CmdVal snd = new CmdVal();
             snd.Head = new CmdHead();
             BytesWait = sizeof(SndAck);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdVal) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdVal) - 7);
             snd.Cmd = 0xF015;
             sendCmd = UdCmd.UD_WTOUT;
             snd.DIFS = DIF_VAR;
@@ -122,7 +122,7 @@ namespace SollaNor
             CmdModem snd = new CmdModem();
             snd.Head = new CmdHead();
             BytesWait = sizeof(SndAck);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdModem) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdModem) - 7);
             snd.Cmd = 0xF013;
             sendCmd = UdCmd.UD_WMODEM;
             snd.DIFS = DIF_VAR;
@@ -217,7 +217,7 @@ namespace SollaNor
             CmdVal1 snd = new CmdVal1();
             snd.Head = new CmdHead();
             BytesWait = sizeof(FlagAck);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdVal1) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdVal1) - 7);
             snd.Cmd = 0x3102;
             // The write uses the same sendCmd value as the baud-rate read, so the reply is handled
             // as a baud-rate acknowledgement of FlagAck size.
@@ -254,7 +254,7 @@ namespace SollaNor
             else TslResult.Text = WaitErr;
             CmdOne snd1 = new CmdOne();
             BytesWait = sizeof(SndAck);
-            snd1.Head = (CmdHead)SetCommonField(new CmdHead(), sizeof(CmdOne) - 7);
+            snd1.Head = SetCommonField(new CmdHead(), sizeof(CmdOne) - 7);
             snd1.Cmd = 0x3104;
             sendCmd = UdCmd.UD_R485PAUSE;
             snd1.DIFS = DIF_VAR;
@@ -301,7 +301,7 @@ namespace SollaNor
             CmdMsg snd = new CmdMsg();
             snd.Head = new CmdHead();
             BytesWait = sizeof(FlagAck);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdMsg) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdMsg) - 7);
             snd.Head.IdNum = UInt32.MaxValue;
             // The header CRC covers 16 bytes starting at CI_field.
             snd.Head.CRC1 = WMB_CRC(&snd.Head.CI_field, 16);
@@ -507,7 +507,7 @@ namespace SollaNor
         {
             CmdOne snd = new CmdOne();
             snd.Head = new CmdHead();
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdOne) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdOne) - 7);
             snd.Cmd = 0x000F;
             sendCmd = UdCmd.UD_ROMODE;
             snd.DIFS = DIF_VAR;
@@ -545,7 +545,7 @@ namespace SollaNor
             CmdMsg snd = new CmdMsg();
             snd.Head = new CmdHead();
             BytesWait = sizeof(AckTime);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdMsg) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdMsg) - 7);
             snd.Cmd = 0x0002;
             sendCmd = UdCmd.UD_RRTC;
             snd.CRC_B2 = WMB_CRC((byte*)&snd.Cmd, 2);
@@ -572,7 +572,7 @@ namespace SollaNor
             CmdTime snd = new CmdTime();
             snd.Head = new CmdHead();
             BytesWait = sizeof(AckTime);
-            snd.Head = (CmdHead)SetCommonField(snd.Head, sizeof(CmdTime) - 7);
+            snd.Head = SetCommonField(snd.Head, sizeof(CmdTime) - 7);
             snd.Cmd = 0x0082;
             sendCmd = UdCmd.UD_RRTC;
             snd.DIFS = DIF_VAR;
