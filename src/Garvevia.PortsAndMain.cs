@@ -24,7 +24,7 @@ namespace SollaNor
             // The length passed excludes the first 7 bytes of the frame, which sit ahead of the
             // counted part of the header.
             snd.Head = SetCommonField(snd.Head, sizeof(CmdOne) - 7);
-            snd.Cmd = 0xF011;
+            snd.Cmd = (ushort)UdCmd.UD_WNMODE;
             sendCmd = UdCmd.UD_WNMODE;
             snd.DIFS = DIF_VAR;
             snd.VIFS = 124;
@@ -78,7 +78,7 @@ namespace SollaNor
             snd.Head = new CmdHead();
             BytesWait = sizeof(SndAck);
             snd.Head = SetCommonField(snd.Head, sizeof(CmdVal) - 7);
-            snd.Cmd = 0xF015;
+            snd.Cmd = (ushort)UdCmd.UD_WTOUT;
             sendCmd = UdCmd.UD_WTOUT;
             snd.DIFS = DIF_VAR;
             snd.VIFS = 124;
@@ -123,7 +123,7 @@ namespace SollaNor
             snd.Head = new CmdHead();
             BytesWait = sizeof(SndAck);
             snd.Head = SetCommonField(snd.Head, sizeof(CmdModem) - 7);
-            snd.Cmd = 0xF013;
+            snd.Cmd = (ushort)UdCmd.UD_WMODEM;
             sendCmd = UdCmd.UD_WMODEM;
             snd.DIFS = DIF_VAR;
             snd.VIFS = 124;
@@ -305,7 +305,7 @@ namespace SollaNor
             snd.Head.IdNum = UInt32.MaxValue;
             // The header CRC covers 16 bytes starting at CI_field.
             snd.Head.CRC1 = WMB_CRC(&snd.Head.CI_field, 16);
-            snd.Cmd = 0xFFFF;
+            snd.Cmd = (ushort)UdCmd.UD_BROAD;
             sendCmd = UdCmd.UD_BROAD;
             snd.CRC_B2 = WMB_CRC((byte*)&snd.Cmd, 2);
             WaitNKE.Reset();
@@ -508,7 +508,7 @@ namespace SollaNor
             CmdOne snd = new CmdOne();
             snd.Head = new CmdHead();
             snd.Head = SetCommonField(snd.Head, sizeof(CmdOne) - 7);
-            snd.Cmd = 0x000F;
+            snd.Cmd = (ushort)UdCmd.UD_ROMODE;
             sendCmd = UdCmd.UD_ROMODE;
             snd.DIFS = DIF_VAR;
             snd.VIFS = 124;
@@ -546,7 +546,7 @@ namespace SollaNor
             snd.Head = new CmdHead();
             BytesWait = sizeof(AckTime);
             snd.Head = SetCommonField(snd.Head, sizeof(CmdMsg) - 7);
-            snd.Cmd = 0x0002;
+            snd.Cmd = (ushort)UdCmd.UD_RRTC;
             sendCmd = UdCmd.UD_RRTC;
             snd.CRC_B2 = WMB_CRC((byte*)&snd.Cmd, 2);
             WaitNKE.Reset();

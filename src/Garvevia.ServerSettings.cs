@@ -188,12 +188,12 @@ namespace SollaNor
             snd_packet.Head = SetCommonField(new CmdHead(), Marshal.SizeOf(snd_packet) - Marshal.SizeOf(new CmdHead()));
             if (server_nb == 0)
             {
-                snd_packet.Cmd = 5;
+                snd_packet.Cmd = (ushort)UdCmd.UD_RDOM;
                 sendCmd = UdCmd.UD_RDOM;
             }
             else
             {
-                snd_packet.Cmd = 517;
+                snd_packet.Cmd = (ushort)UdCmd.UD_RDOM_ADD;
                 sendCmd = UdCmd.UD_RDOM_ADD;
             }
             // The CRC covers the 2-byte Cmd field alone; any change to Cmd after this line
@@ -223,12 +223,12 @@ namespace SollaNor
             {
                 if (server_nb == 0)
                 {
-                    snd_packet.Cmd = 4;
+                    snd_packet.Cmd = (ushort)UdCmd.UD_RSQR;
                     sendCmd = UdCmd.UD_RSQR;
                 }
                 else
                 {
-                    snd_packet.Cmd = 516;
+                    snd_packet.Cmd = (ushort)UdCmd.UD_RSQR_ADD;
                     sendCmd = UdCmd.UD_RSQR_ADD;
                 }
                 snd_packet.CRC_B2 = WMB_CRC((byte*)&snd_packet.Cmd, 2);
@@ -437,7 +437,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new PostAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 6;
+            snd_packet.Cmd = (ushort)UdCmd.UD_RPOST;
             sendCmd = UdCmd.UD_RPOST;
             snd_packet.CRC_B2 = WMB_CRC((byte*)&snd_packet.Cmd, 2);
             WaitNKE.Reset();
@@ -463,7 +463,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(typeof(CmdOne)) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 0x86;
+            snd_packet.Cmd = (ushort)UdCmd.UD_WPOST;
             sendCmd = UdCmd.UD_WPOST;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -545,7 +545,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 0x8A;
+            snd_packet.Cmd = (ushort)UdCmd.UD_WPERIOD;
             sendCmd = UdCmd.UD_WPERIOD;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -580,7 +580,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new EthAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 0x2001;
+            snd_packet.Cmd = (ushort)UdCmd.UD_RETH;
             sendCmd = UdCmd.UD_RETH;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -637,7 +637,7 @@ namespace SollaNor
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             // The length here subtracts the size of CmdHead2, not CmdHead as in the other packets.
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(new CmdHead2()));
-            snd_packet.Cmd = 0x2002;
+            snd_packet.Cmd = (ushort)UdCmd.UD_WETH;
             sendCmd = UdCmd.UD_WETH;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -827,7 +827,7 @@ namespace SollaNor
                 BytesWait = (uint)Marshal.SizeOf(new ListAck());
                 TslResult.Text = "";
                 snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-                snd_packet.Cmd = 0x03;
+                snd_packet.Cmd = (ushort)UdCmd.UD_RLINK;
                 sendCmd = UdCmd.UD_RLINK;
                 snd_packet.DIFS = DIF_VAR;
                 snd_packet.VIFS = 0x7C;
@@ -885,7 +885,7 @@ namespace SollaNor
             CmdHead head = new CmdHead();
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 0x83;
+            snd_packet.Cmd = (ushort)UdCmd.UD_WLINK;
             sendCmd = UdCmd.UD_WLINK;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
@@ -933,7 +933,7 @@ namespace SollaNor
                 BytesWait = (uint)Marshal.SizeOf(new SndAck());
                 TslResult.Text = "";
                 snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-                snd_packet.Cmd = 0xC3;
+                snd_packet.Cmd = (ushort)UdCmd.UD_DLINK;
                 sendCmd = UdCmd.UD_DLINK;
                 snd_packet.DIFS = DIF_VAR;
                 snd_packet.VIFS = 0x7C;
@@ -1048,7 +1048,7 @@ namespace SollaNor
 
             BytesWait = (uint)Marshal.SizeOf(new SndAck());
             snd_packet.Head = SetCommonField(head, Marshal.SizeOf(snd_packet) - Marshal.SizeOf(head));
-            snd_packet.Cmd = 0x2005;
+            snd_packet.Cmd = (ushort)UdCmd.UD_WETHREM;
             sendCmd = UdCmd.UD_WETHREM;
             snd_packet.DIFS = DIF_VAR;
             snd_packet.VIFS = 0x7C;
