@@ -259,10 +259,10 @@ namespace SollaNor
                 case 0x03:
                     TslResult.Text = WaitErr;
                     break;
-                case 0x01:
+                case FLAG_DOM:
                     TslResult.Text = "Ошибка чтения домена";
                     break;
-                case 0x02:
+                case FLAG_SQR:
                     TslResult.Text = "Ошибка чтения скрипта";
                     break;
                 default:
@@ -414,10 +414,10 @@ namespace SollaNor
                 case 0x03:
                     TslResult.Text = WaitErr;
                     break;
-                case 0x01:
+                case FLAG_DOM:
                     TslResult.Text = "Ошибка записи домена";
                     break;
-                case 0x02:
+                case FLAG_SQR:
                     TslResult.Text = "Ошибка записи скрипта";
                     break;
                 default:
