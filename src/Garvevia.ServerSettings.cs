@@ -51,9 +51,9 @@ namespace SollaNor
                 else if (rbt8.Checked)
                     code = 8;
                 else if (rbt12.Checked)
-                    code = DIF_BCD_8;
+                    code = 12;
                 else if (rbt15.Checked)
-                    code = DIF_SPECIAL;
+                    code = 15;
                 else code = 5; //конфигурация по умолчанию
             }
             ComPort.DtrEnable = true;
