@@ -66,8 +66,7 @@ namespace SollaNor
                 WaitNKE.Reset();
                 ComPort.DiscardInBuffer();
 
-                string str = string.Format("RM+CH={0}\r", code);
-                ComPort.Write(str);
+                ComPort.Write(string.Format("RM+CH={0}\r", code));
                 WaitNKE.WaitOne(1000);
                 if (bCmdOK)
                 {
@@ -87,8 +86,7 @@ namespace SollaNor
                 WaitNKE.Reset();
                 ComPort.DiscardInBuffer();
                 // RM+LEN=0 follows every channel change; SetComDefault sets it back to 64.
-                String str = "RM+LEN=0\r";
-                ComPort.Write(str);
+                ComPort.Write("RM+LEN=0\r");
                 WaitNKE.WaitOne(1000);
                 if (bCmdOK)
                 {
@@ -112,8 +110,7 @@ namespace SollaNor
                 bCmdOK = false;
                 WaitNKE.Reset();
                 ComPort.DiscardInBuffer();
-                String str = "RM+LEN=64\r";
-                ComPort.Write(str);
+                ComPort.Write("RM+LEN=64\r");
                 WaitNKE.WaitOne(1000);
                 if (bCmdOK)
                 {
@@ -129,8 +126,7 @@ namespace SollaNor
                 bCmdOK = false;
                 WaitNKE.Reset();
                 ComPort.DiscardInBuffer();
-                String str = "RM+BDR=2\r";
-                ComPort.Write(str);
+                ComPort.Write("RM+BDR=2\r");
                 WaitNKE.WaitOne(1000);
                 if (bCmdOK)
                 {
@@ -146,8 +142,7 @@ namespace SollaNor
                 WaitNKE.Reset();
                 ComPort.DiscardInBuffer();
 
-                String str = "RM+CH=0\r";
-                ComPort.Write(str);
+                ComPort.Write("RM+CH=0\r");
                 WaitNKE.WaitOne(1000);
                 if (bCmdOK)
                 {
