@@ -577,22 +577,22 @@ namespace SollaNor
             sendCmd = UdCmd.UD_RRTC;
             snd.DIFS = DIF_VAR;
             snd.VIFS = 124;
-            DateTime Now;
+            DateTime time;
             if (SynkCheck.Checked)
             {
-                Now = DateTime.Now;
+                time = DateTime.Now;
                 // In sync mode the local PC time is shifted by the hour offset at the selected UTC
                 // list index.
-                Now=Now.AddHours(Timezone[UTCBox.SelectedIndex]);
+                time=time.AddHours(Timezone[UTCBox.SelectedIndex]);
             }
-            else Now = DatTimePick.Value;
-            snd.year = (UInt16)Now.Year;
-            snd.month = (Byte)Now.Month;
-            snd.day = (Byte)Now.Day;
-            snd.hour = (Byte)Now.Hour;
-            snd.minute = (Byte)Now.Minute;
-            snd.second = (Byte)Now.Second;
-            Byte DayOfWeek = (Byte)Now.DayOfWeek;
+            else time = DatTimePick.Value;
+            snd.year = (UInt16)time.Year;
+            snd.month = (Byte)time.Month;
+            snd.day = (Byte)time.Day;
+            snd.hour = (Byte)time.Hour;
+            snd.minute = (Byte)time.Minute;
+            snd.second = (Byte)time.Second;
+            Byte DayOfWeek = (Byte)time.DayOfWeek;
             // .NET numbers Sunday as 0, and the device expects 1..7 with Sunday as 7.
             if (DayOfWeek == 0) DayOfWeek = 7;
             snd.dayofweek = DayOfWeek;
