@@ -265,7 +265,7 @@ namespace SollaNor
             // The length passed to SetCommonField is the CmdSerial frame size minus 9; CmdOne and
             // CmdDevice frames pass their size minus 7, so the two must not be swapped when a
             // command changes frame type.
-            cm_add.Head   = (CmdHead) SetCommonField(aHeadd, Marshal.SizeOf(typeof (CmdSerial)) - 9);
+            cm_add.Head   = SetCommonField(aHeadd, Marshal.SizeOf(typeof (CmdSerial)) - 9);
             cm_add.Cmd    = 0x008D;
 
             sendCmd 	  = UdCmd.UD_WILIST;
@@ -353,7 +353,7 @@ namespace SollaNor
                     TslResult.Text = "";
                     Application.DoEvents();
 
-					cm_read.Head  = (CmdHead) SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdOne)) - 7);
+					cm_read.Head  = SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdOne)) - 7);
                     cm_read.Cmd   = DIF_VAR;
 
                     sendCmd     = UdCmd.UD_RILIST;
@@ -463,7 +463,7 @@ namespace SollaNor
                 BytesWait = Marshal.SizeOf(typeof (SndAck));
                 TslResult.Text = "";
 
-				cm_del.Head = (CmdHead) SetCommonField(aHead, Marshal.SizeOf(typeof (CmdOne)) - 7);
+				cm_del.Head = SetCommonField(aHead, Marshal.SizeOf(typeof (CmdOne)) - 7);
                 cm_del.Cmd  = 0x00AD;
 
                 sendCmd 	   = UdCmd.UD_DILIST;
@@ -755,7 +755,7 @@ namespace SollaNor
 
             BytesWait = Marshal.SizeOf(typeof(SndAck));
 
-            a_cmd.Head = (CmdHead) SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdSerial)) - 9);
+            a_cmd.Head = SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdSerial)) - 9);
             a_cmd.Cmd  = 0x0F06;
 
             sendCmd  = UdCmd.UD_RDEV;
@@ -947,7 +947,7 @@ namespace SollaNor
             var aHeadadd = new CmdHead();
 
             BytesWait		= Marshal.SizeOf(typeof (SndAck));
-            cm_add.Head		= (CmdHead) SetCommonField(aHeadadd, Marshal.SizeOf(typeof (CmdDevice)) - 7);
+            cm_add.Head		= SetCommonField(aHeadadd, Marshal.SizeOf(typeof (CmdDevice)) - 7);
             cm_add.Cmd		= 0x88;
 
             sendCmd	   		= UdCmd.UD_WMLIST;

@@ -518,7 +518,7 @@ namespace SollaNor
             BytesWait = sizeof(SndAck);
             // The length passed here is the struct size minus 7; the same rule is used by every
             // command builder below.
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdVal) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdVal) - 7);
             cmd.Cmd = 0xC7;
             sendCmd = UdCmd.UD_WRCFR;
             cmd.DIFS = DIF_VAR;
@@ -563,7 +563,7 @@ namespace SollaNor
             CmdHead h = new CmdHead();
 
             BytesWait = sizeof(SndAck);
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdDevice) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdDevice) - 7);
             cmd.Cmd = 0x81;
             sendCmd = UdCmd.UD_WID;
             cmd.DIFS = DIF_VAR;
@@ -672,7 +672,7 @@ namespace SollaNor
             CmdHead h = new CmdHead();
 
             BytesWait = sizeof(SndAck);
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdRequest) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdRequest) - 7);
             cmd.Cmd = 0x4000;
             sendCmd = UdCmd.UD_READF;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
@@ -715,7 +715,7 @@ namespace SollaNor
 			Int16 val = (Int16)((chkReceptAll.Checked?1:0) | ((chkCommand.Checked?1:0)<<1));
 
             BytesWait = sizeof(SndAck);
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             cmd.Cmd = 0x4001;
             sendCmd = UdCmd.UD_RESETF;
             cmd.DIFS = DIF_VAR;
@@ -763,7 +763,7 @@ namespace SollaNor
             CmdHead h = new CmdHead();
 
 			Int16 val = (Int16) ((chkReceptAll.Checked ? 1 : 0) | ((chkCommand.Checked ? 1 : 0) << 1));
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdOne) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdOne) - 7);
             cmd.Cmd = 0x4002;
             sendCmd = UdCmd.UD_SETF;
             cmd.DIFS = DIF_VAR;
@@ -804,7 +804,7 @@ namespace SollaNor
 
 
             BytesWait = sizeof(VPwrAck);
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdRequest) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdRequest) - 7);
             cmd.Cmd = 16;
             sendCmd = UdCmd.UD_PWREAD;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
@@ -884,7 +884,7 @@ namespace SollaNor
             CmdHead h = new CmdHead();
 
             BytesWait = sizeof(SndAck);
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdMsg) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdMsg) - 7);
             cmd.Cmd = (ushort) tcmd;
             sendCmd = tcmd;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
@@ -986,7 +986,7 @@ namespace SollaNor
             CmdVal1 cmd = new CmdVal1();
             CmdHead h = new CmdHead();
 
-            cmd.Head = (CmdHead)SetCommonField(h, sizeof(CmdVal1) - 7);
+            cmd.Head = SetCommonField(h, sizeof(CmdVal1) - 7);
             cmd.Cmd = 0x93;
             sendCmd = UdCmd.UD_WISENS_MUL;
             cmd.DIFS = DIF_VAR;
