@@ -701,7 +701,7 @@ namespace SollaNor
         {
             ItfDevice idev = new ItfDevice();
 			
-			byte dev_type;
+			byte itf_type;
 			
             foreach (int list in ItfView.SelectedIndices)
             	{
@@ -717,20 +717,20 @@ namespace SollaNor
                 idev.Man       = StringToMan(item.SubItems[4].Text);
 
                 // 255 marks an interface name that is none of RS485, RS232 or CAN.
-                dev_type = 255;
+                itf_type = 255;
                 switch (item.SubItems[5].Text)
                 	{
                 		case "RS485":
-                			dev_type = 0;
+                			itf_type = 0;
                 			break;
                 		case "RS232":
-                			dev_type = 1;
+                			itf_type = 1;
                 			break;
                 		case "CAN":
-                			dev_type = 2;
+                			itf_type = 2;
                 			break;
                 	}
-                idev.itf_type = dev_type;
+                idev.itf_type = itf_type;
                 idev.net_adr   = Convert.ToUInt32(item.SubItems[6].Text);
                 idev.uart_bdr  = Convert.ToUInt32(item.SubItems[7].Text);
 
