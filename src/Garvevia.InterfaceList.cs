@@ -458,7 +458,7 @@ namespace SollaNor
             // Items whose delete fails lose their selection. Only items still selected after the
             // loop are removed from the view, so the view keeps matching the hub. A timeout stops
             // any further deletes.
-            foreach (int list in ItfView.SelectedIndices)
+            foreach (int idx in ItfView.SelectedIndices)
             {
                 BytesWait = Marshal.SizeOf(typeof (SndAck));
                 TslResult.Text = "";
@@ -471,7 +471,7 @@ namespace SollaNor
                 cm_del.VIFS    = 0x7C;
                 // The value sent is the hub-side index taken from column 0 of the row, not the
                 // row's position in the view.
-                cm_del.val     = Convert.ToUInt16(ItfView.Items[list].Text);
+                cm_del.val     = Convert.ToUInt16(ItfView.Items[idx].Text);
 				
 				unsafe
                 {
@@ -492,12 +492,12 @@ namespace SollaNor
                     if (!CmdOK)
                     {
                         TslResult.Text = string.Format("Ошибка стирания сектора по адресу {0:x4}", Flags);
-                        ItfView.Items[list].Selected = false;
+                        ItfView.Items[idx].Selected = false;
                     }
                 }
                 else
                 {
-                    for (int i = list; i < ItfView.Items.Count; i++)
+                    for (int i = idx; i < ItfView.Items.Count; i++)
                         ItfView.Items[i].Selected = false;
                     TslResult.Text = WaitErr;
                     break;
@@ -703,10 +703,10 @@ namespace SollaNor
 			
 			byte itf_type;
 			
-            foreach (int list in ItfView.SelectedIndices)
+            foreach (int idx in ItfView.SelectedIndices)
             	{
                 RDEV_res = false;
-                ListViewItem item = ItfView.Items[list];
+                ListViewItem item = ItfView.Items[idx];
 
                 // Each selected row is rebuilt into an ItfDevice from its text columns, so the
                 // column order must stay the same as in AddToItfList(ItfDevice).
