@@ -258,8 +258,8 @@ namespace SollaNor
         {
             var cm_add    = new CmdSerial();
             var aHeadd    = new CmdHead();
-            var search_id = DevTypeBox.Text;
-            var find_item = itflist.Find(pt => (pt.Name == search_id));
+            var search_name = DevTypeBox.Text;
+            var find_item = itflist.Find(pt => (pt.Name == search_name));
             
             BytesWait	  = Marshal.SizeOf(typeof (SndAck));
             // The length passed to SetCommonField is the CmdSerial frame size minus 9; CmdOne and
