@@ -990,8 +990,8 @@ namespace SollaNor
 
             String path = openFileDialog1.FileName;
 
-            var sqlFile = new FileInfo(path);
-            using StreamReader sr = sqlFile.OpenText();
+            var listFile = new FileInfo(path);
+            using StreamReader sr = listFile.OpenText();
 
             int lineCount = 0;
 
