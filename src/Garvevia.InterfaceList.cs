@@ -883,13 +883,13 @@ namespace SollaNor
         {
 			// Columns 1 (type) and 2 (hex number) are sorted as text, and columns 0 to 2 are the
 			// only sortable ones. Each click flips the direction from the current Sorting.
-			var result = ((e.Column != 0) ? true : false);
+			var byText = ((e.Column != 0) ? true : false);
 
 			if (e.Column > 2)  return;
 
 			SortOrder o = DevView.Sorting;
 
-            DevView.ListViewItemSorter = new ListViewItemComparer(e.Column,o,result);
+            DevView.ListViewItemSorter = new ListViewItemComparer(e.Column,o,byText);
             DevView.Sorting = (o == SortOrder.Ascending) ? SortOrder.Descending : SortOrder.Ascending;
             DevView.Sort();
         }
