@@ -305,8 +305,8 @@ namespace SollaNor
 
             if (bWaitId)
             {
-                bool CmdOK = ParsePacket();
-                if (CmdOK)
+                bool result = ParsePacket();
+                if (result)
                 {
                     // Flags equal to 0xC0000000 means the hub already holds a meter with this
                     // serial, so the result line reports a duplicate instead of success.
@@ -488,8 +488,8 @@ namespace SollaNor
                 bWaitAnswer = false;
                 if (bWaitId)
                 {
-                    bool CmdOK = ParsePacket();
-                    if (!CmdOK)
+                    bool result = ParsePacket();
+                    if (!result)
                     {
                         TslResult.Text = string.Format("Ошибка стирания сектора по адресу {0:x4}", Flags);
                         ItfView.Items[idx].Selected = false;
@@ -521,14 +521,14 @@ namespace SollaNor
         private unsafe void ClearItfList()
         {
             BytesWait = Marshal.SizeOf(typeof (SndAck));
-            bool CmdOK = SendCommand(UdCmd.UD_CILIST);
+            bool result = SendCommand(UdCmd.UD_CILIST);
 
-            if (CmdOK)
+            if (result)
             {
-                CmdOK = ParsePacket();
+                result = ParsePacket();
                 // The view is cleared only when the hub acknowledges with Flags equal to 0. Any
                 // other answer leaves the view as it was.
-                if (CmdOK && (Flags == 0))
+                if (result && (Flags == 0))
                 {
                     ItfView.Items.Clear();
                     ItfView.Refresh();
@@ -797,8 +797,8 @@ namespace SollaNor
                 bWaitAnswer	   = false;
                 if (bWaitId)
                 {
-                    bool CmdOK = ParsePacket();
-                    if (CmdOK && (Flags == 1))
+                    bool result = ParsePacket();
+                    if (result && (Flags == 1))
                         break;
                 }
                 else
@@ -834,8 +834,8 @@ namespace SollaNor
             if (!CheckComOpen()) return;
 
             BytesWait = Marshal.SizeOf(typeof(SndAck));
-            bool CmdOK = SendCommand(UdCmd.UD_RD_ALL_SERIAL);
-            if (CmdOK)
+            bool result = SendCommand(UdCmd.UD_RD_ALL_SERIAL);
+            if (result)
             {
                 ParsePacket();
             }
