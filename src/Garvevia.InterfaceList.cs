@@ -266,7 +266,7 @@ namespace SollaNor
             // CmdDevice frames pass their size minus 7, so the two must not be swapped when a
             // command changes frame type.
             cm_add.Head   = SetCommonField(aHeadd, Marshal.SizeOf(typeof (CmdSerial)) - 9);
-            cm_add.Cmd    = 0x008D;
+            cm_add.Cmd    = (ushort)UdCmd.UD_WILIST;
 
             sendCmd 	  = UdCmd.UD_WILIST;
             cm_add.DIFS   = DIF_VAR;
@@ -464,7 +464,7 @@ namespace SollaNor
                 TslResult.Text = "";
 
 				cm_del.Head = SetCommonField(aHead, Marshal.SizeOf(typeof (CmdOne)) - 7);
-                cm_del.Cmd  = 0x00AD;
+                cm_del.Cmd  = (ushort)UdCmd.UD_DILIST;
 
                 sendCmd 	   = UdCmd.UD_DILIST;
                 cm_del.DIFS    = DIF_VAR;
@@ -756,7 +756,7 @@ namespace SollaNor
             BytesWait = Marshal.SizeOf(typeof(SndAck));
 
             a_cmd.Head = SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdSerial)) - 9);
-            a_cmd.Cmd  = 0x0F06;
+            a_cmd.Cmd  = (ushort)UdCmd.UD_RDEV;
 
             sendCmd  = UdCmd.UD_RDEV;
             a_cmd.DIFS        = DIF_VAR;
@@ -948,7 +948,7 @@ namespace SollaNor
 
             BytesWait		= Marshal.SizeOf(typeof (SndAck));
             cm_add.Head		= SetCommonField(aHeadadd, Marshal.SizeOf(typeof (CmdDevice)) - 7);
-            cm_add.Cmd		= 0x88;
+            cm_add.Cmd		= (ushort)UdCmd.UD_WMLIST;
 
             sendCmd	   		= UdCmd.UD_WMLIST;
             cm_add.DIFS		= DIF_VAR;

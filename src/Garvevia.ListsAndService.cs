@@ -519,7 +519,7 @@ namespace SollaNor
             // The length passed here is the struct size minus 7; the same rule is used by every
             // command builder below.
             cmd.Head = SetCommonField(h, sizeof(CmdVal) - 7);
-            cmd.Cmd = 0xC7;
+            cmd.Cmd = (ushort)UdCmd.UD_WRCFR;
             sendCmd = UdCmd.UD_WRCFR;
             cmd.DIFS = DIF_VAR;
             cmd.VIFS = 0x7c;
@@ -564,7 +564,7 @@ namespace SollaNor
 
             BytesWait = sizeof(SndAck);
             cmd.Head = SetCommonField(h, sizeof(CmdDevice) - 7);
-            cmd.Cmd = 0x81;
+            cmd.Cmd = (ushort)UdCmd.UD_WID;
             sendCmd = UdCmd.UD_WID;
             cmd.DIFS = DIF_VAR;
             cmd.VIFS = 0x7c;
@@ -673,7 +673,7 @@ namespace SollaNor
 
             BytesWait = sizeof(SndAck);
             cmd.Head = SetCommonField(h, sizeof(CmdRequest) - 7);
-            cmd.Cmd = 0x4000;
+            cmd.Cmd = (ushort)UdCmd.UD_READF;
             sendCmd = UdCmd.UD_READF;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
             WaitNKE.Reset();
@@ -716,7 +716,7 @@ namespace SollaNor
 
             BytesWait = sizeof(SndAck);
             cmd.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            cmd.Cmd = 0x4001;
+            cmd.Cmd = (ushort)UdCmd.UD_RESETF;
             sendCmd = UdCmd.UD_RESETF;
             cmd.DIFS = DIF_VAR;
             cmd.VIFS = 0x7c;
@@ -764,7 +764,7 @@ namespace SollaNor
 
 			Int16 val = (Int16) ((chkReceptAll.Checked ? 1 : 0) | ((chkCommand.Checked ? 1 : 0) << 1));
             cmd.Head = SetCommonField(h, sizeof(CmdOne) - 7);
-            cmd.Cmd = 0x4002;
+            cmd.Cmd = (ushort)UdCmd.UD_SETF;
             sendCmd = UdCmd.UD_SETF;
             cmd.DIFS = DIF_VAR;
             cmd.VIFS = 0x7c;
@@ -805,7 +805,7 @@ namespace SollaNor
 
             BytesWait = sizeof(VPwrAck);
             cmd.Head = SetCommonField(h, sizeof(CmdRequest) - 7);
-            cmd.Cmd = 16;
+            cmd.Cmd = (ushort)UdCmd.UD_PWREAD;
             sendCmd = UdCmd.UD_PWREAD;
             cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 2);
             WaitNKE.Reset();
@@ -987,7 +987,7 @@ namespace SollaNor
             CmdHead h = new CmdHead();
 
             cmd.Head = SetCommonField(h, sizeof(CmdVal1) - 7);
-            cmd.Cmd = 0x93;
+            cmd.Cmd = (ushort)UdCmd.UD_WISENS_MUL;
             sendCmd = UdCmd.UD_WISENS_MUL;
             cmd.DIFS = DIF_VAR;
             cmd.VIFS = 0x7c;
