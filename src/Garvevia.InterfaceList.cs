@@ -354,7 +354,7 @@ namespace SollaNor
                     Application.DoEvents();
 
 					cm_read.Head  = SetCommonField(aHeadr, Marshal.SizeOf(typeof (CmdOne)) - 7);
-                    cm_read.Cmd   = DIF_VAR;
+                    cm_read.Cmd   = (ushort)UdCmd.UD_RILIST;
 
                     sendCmd     = UdCmd.UD_RILIST;
                     cm_read.DIFS = DIF_VAR;
