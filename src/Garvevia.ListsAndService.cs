@@ -570,7 +570,7 @@ namespace SollaNor
             cmd.VIFS = 0x7c;
             cmd.Defin.Id = TextToBCD(IdBox.Text);
             cmd.Defin.Man =(ushort) TextToBCD(tbEdition.Text);
-            cmd.Defin.Type = 49;
+            cmd.Defin.Type = Dev_MUC;
             cmd.Defin.Version = 1;
             // The CRC length is DIF_VAR, the same constant written into DIFS. Changing that
             // constant changes both values.
