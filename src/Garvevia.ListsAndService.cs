@@ -168,8 +168,7 @@ namespace SollaNor
         /// </summary>
         unsafe private void DeleteFromMainList()
         {
-            ListView.SelectedIndexCollection ll = DevView.SelectedIndices;
-            foreach (int l in ll)
+            foreach (int l in DevView.SelectedIndices)
             {
                 TslResult.Text = "";
                 BytesWait = sizeof(SndAck);
@@ -249,9 +248,8 @@ namespace SollaNor
                 return;
 
             MoveToMainList.Clear();
-            ListView.SelectedIndexCollection ll = TempView.SelectedIndices;
 
-            foreach (int l in ll)
+            foreach (int l in TempView.SelectedIndices)
             {
                 TempDev tDev = (TempDev)TempView.Items[l].Tag;
                 MoveToMainList.Add(tDev.Device);
