@@ -346,9 +346,9 @@ namespace SollaNor
             {
                 BytesWait = Marshal.SizeOf(typeof (ItfListAck));
 
-                // Each list index is tried up to DIF_BCD_4 times. A timeout or a failed parse on
+                // Each list index is tried up to 10 times. A timeout or a failed parse on
                 // the last try ends the whole read with WaitErr.
-                for (int i = 0; i < DIF_BCD_4; i++)
+                for (int i = 0; i < 10; i++)
                 {
                     TslResult.Text = "";
                     Application.DoEvents();
@@ -405,14 +405,14 @@ namespace SollaNor
                         else
                         {
                             if (bEOF) return;
-                            if (i < (DIF_BCD_4-1)) continue;
+                            if (i < 9) continue;
                             TslResult.Text = WaitErr;
                             return;
                         }
                     }
                     else
                     {
-                        if (i < (DIF_BCD_4-1)) continue;
+                        if (i < 9) continue;
                         TslResult.Text = WaitErr;
                         return;
                     }
@@ -883,7 +883,7 @@ namespace SollaNor
         {
 			// Columns 1 (type) and 2 (hex number) are sorted as text, and columns 0 to 2 are the
 			// only sortable ones. Each click flips the direction from the current Sorting.
-			var byText = ((e.Column != 0) ? true : false);
+			var byText = e.Column != 0;
 
 			if (e.Column > 2)  return;
 
@@ -958,8 +958,7 @@ namespace SollaNor
 
             unsafe
             {
-                // The CRC length uses the DIF_VAR constant as a byte count.
-                const int count = DIF_VAR;
+                const int count = 13;
                 cm_add.CRC_B2 = WMB_CRC((byte*)&cm_add.Cmd, count);
             }
 

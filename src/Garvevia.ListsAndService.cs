@@ -570,9 +570,7 @@ namespace SollaNor
             cmd.Defin.Man =(ushort) TextToBCD(tbEdition.Text);
             cmd.Defin.Type = Dev_MUC;
             cmd.Defin.Version = 1;
-            // The CRC length is DIF_VAR, the same constant written into DIFS. Changing that
-            // constant changes both values.
-            cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, DIF_VAR);
+            cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 13);
             WaitNKE.Reset();
             sndmsg = Serialize(cmd);
             SendCommand(sndmsg, 0, sizeof(CmdDevice));

@@ -131,7 +131,7 @@ namespace SollaNor
             DateTime dt = DateTime.Now;
             // The first 9 bytes hold the time: year as two bytes low first, month, day, hour,
             // minute, second, then milliseconds as two bytes low first, so 2024 becomes 0xE8 0x07.
-            byte[] logBuf = new byte[offs + DIF_BCD_4];
+            byte[] logBuf = new byte[offs + 10];
             logBuf[0] = (byte)(dt.Year & 0x0FF);
             logBuf[1] = (byte)((dt.Year & 0x0FF00) >> 8);
             logBuf[2] = (byte)(dt.Month & 0xFF);
@@ -174,7 +174,7 @@ namespace SollaNor
           {
             // log
             DateTime dt = DateTime.Now;
-            byte[] logBuf = new byte[offs + DIF_BCD_4];
+            byte[] logBuf = new byte[offs + 10];
             logBuf[0] = (byte)(dt.Year & 0x0FF);
             logBuf[1] = (byte)((dt.Year & 0x0FF00) >> 8);
             logBuf[2] = (byte)(dt.Month & 0xFF);

@@ -597,9 +597,7 @@ namespace SollaNor
             if (DayOfWeek == 0) DayOfWeek = 7;
             snd.dayofweek = DayOfWeek;
             snd.report = 0;
-            // DIF_VAR is used here as the CRC byte count, so the CRC length depends on that
-            // constant.
-            snd.CRC_B2 = WMB_CRC((byte*)&snd.Cmd, DIF_VAR);
+            snd.CRC_B2 = WMB_CRC((byte*)&snd.Cmd, 13);
             WaitNKE.Reset();
             sndmsg = Serialize(snd);
             SendCommand(sndmsg, 0, sizeof(CmdTime));

@@ -58,10 +58,10 @@ namespace SollaNor
                         BuildNum = mainAck.BuildNum;
                         // BuildNum packs the build date: bits 0-4 hold the year offset from 2000,
                         // bits 5-9 the month, and the upper bits the day, shifted right by
-                        // DIF_BCD_4. For example, a year field of 19 gives 2019.
+                        // 10. For example, a year field of 19 gives 2019.
                         UInt16 year = (UInt16)((UInt16)(BuildNum & 0x1F) + 2000);
                         UInt16 month = (UInt16)((UInt16)(BuildNum & 0x3E0) >> 5);
-                        UInt16 day = (UInt16)((UInt16)(BuildNum & 0xFC00) >> DIF_BCD_4);
+                        UInt16 day = (UInt16)((UInt16)(BuildNum & 0xFC00) >> 10);
                         // An impossible packed date, such as month 0 or day 31 in a 30-day month,
                         // makes the DateTime constructor throw. The catch only shows a message, so
                         // groupBox30 and bChannal keep their previous values.
@@ -515,10 +515,10 @@ namespace SollaNor
                             ModemSpeedBox.SelectedIndex=9;
                             break;
                             case 115200:
-                            ModemSpeedBox.SelectedIndex=DIF_BCD_4;
+                            ModemSpeedBox.SelectedIndex=10;
                             break;
                             case 256000:
-                            ModemSpeedBox.SelectedIndex=DIF_BCD_6;
+                            ModemSpeedBox.SelectedIndex=11;
                             break;
                             default:
                             ModemSpeedBox.SelectedIndex=6;
@@ -570,10 +570,10 @@ namespace SollaNor
                                 cmbBdr485.SelectedIndex = 9;
                                 break;
                             case 115200:
-                                cmbBdr485.SelectedIndex = DIF_BCD_4;
+                                cmbBdr485.SelectedIndex = 10;
                                 break;
                             case 256000:
-                                cmbBdr485.SelectedIndex = DIF_BCD_6;
+                                cmbBdr485.SelectedIndex = 11;
                                 break;
                             default:
                                 cmbBdr485.SelectedIndex = 9;
@@ -849,9 +849,8 @@ namespace SollaNor
                     cmd.DIFS = DIF_VAR;
                     cmd.VIFS = 124;
                     cmd.Defin = dd;
-                    // The CRC length here is DIF_VAR, so it must match the byte count from Cmd
-                    // through the end of Defin.
-                    cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, DIF_VAR);
+                    // The CRC length here is the byte count from Cmd through the end of Defin.
+                    cmd.CRC_B2 = WMB_CRC((byte*)&cmd.Cmd, 13);
                     WaitNKE.Reset();
                     sndmsg = Serialize<CmdDevice>(cmd);
                     SendCommand(sndmsg, 0, sizeof(CmdDevice));

@@ -227,16 +227,16 @@ namespace SollaNor
                         default: return true;
                     }
                 } break;
-                // The BCD units convert only from the matching DIF constant. They scale by 1000,
-                // up or down.
-                case 11: { //BCD_4
-                        if( val.edId == DIF_BCD_4 ) //m3
+                // Cubic metres and litres convert into each other. They scale by 1000, up or
+                // down.
+                case 11: {
+                        if( val.edId == Ed_m3 ) //m3
                         {
                             value = value * 1000.0; isChange = true; //** -> *.*m3
                         }
                     } break;
-                case 10: { //BCD_6
-                        if( val.edId == DIF_BCD_6 ) //*.*
+                case 10: {
+                        if( val.edId == Ed_l ) //*.*
                         {
                             value = value / 1000.0; isChange = true; //*.* -> **
                         }
