@@ -7,7 +7,7 @@ namespace SollaNor
 {
   public partial class Garvevia : System.Windows.Forms.Form
   {
-    public unsafe ushort ClearDownLoadData()
+    public unsafe ushort SaveDownloadRecord()
     {
       ushort ret = 0;
 

@@ -46,7 +46,7 @@ namespace SollaNor
                         {
                             SetComBaudRate(4);
                         }
-                        RecLength = ClearDownLoadData();
+                        RecLength = SaveDownloadRecord();
                         break;
                     }
                 case UdCmd.UD_RMAIN:
