@@ -37,10 +37,10 @@ namespace SollaNor
             ComPort.DtrEnable = false;
         }
         /// установка канала
-        private void SetComEx1()
+        private void SetComChannel()
         {
             if (!bExRf) return;
-            DbWriteTime("SetComEx1");
+            DbWriteTime("SetComChannel");
             if (!ComPort.IsOpen) return;
             // Code 5 is also used when bChannal is off or no channel button is checked.
             byte code = 5; //конфигурация по умолчанию

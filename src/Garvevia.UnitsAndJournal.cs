@@ -637,10 +637,10 @@ namespace SollaNor
                     {
                         if( chbComport.Checked == true && rbtExRf.Checked == true ) {
                             // For the first request over the external radio link, the port is
-                            // switched to SetComEx1 only after a 300 ms pause that follows sending
+                            // switched to SetComChannel only after a 300 ms pause that follows sending
                             // on the default settings.
                             System.Threading.Thread.Sleep( 300 );
-                            SetComEx1();
+                            SetComChannel();
                         }
                     }
 
