@@ -383,7 +383,7 @@ namespace SollaNor
                         if (result && !bEOF)
                         {
                             // A type or interface index beyond the known lists would make the
-                            // lookups in AddToItfList(ItfDevice) fail. Answering Yes skips this
+                            // lookups in AddToItfView fail. Answering Yes skips this
                             // entry and moves on to the next index.
                             if (itflist.Count <= IDevice.dev_type)
                             {
@@ -398,7 +398,7 @@ namespace SollaNor
                                     return;
                                 break;
                             }
-                            AddToItfList(IDevice);
+                            AddToItfView(IDevice);
                             ItfView.Refresh();
                             break;
                         }
@@ -420,7 +420,7 @@ namespace SollaNor
             }
         }
 
-        public void AddToItfList(ItfDevice dev)
+        public void AddToItfView(ItfDevice dev)
         {
             var lv = new string[8];
 
@@ -709,7 +709,7 @@ namespace SollaNor
                 ListViewItem item = ItfView.Items[idx];
 
                 // Each selected row is rebuilt into an ItfDevice from its text columns, so the
-                // column order must stay the same as in AddToItfList(ItfDevice).
+                // column order must stay the same as in AddToItfView.
                 var rdev = itflist.Find(pt => (pt.Name == item.SubItems[1].Text));
                 idev.dev_type  = (byte) rdev.Id;
                 idev.serial    = TextToBCD(item.SubItems[2].Text);
