@@ -39,7 +39,7 @@ namespace SollaNor
 				"\r\nContent-Type: multipart/form-data; boundary=Config999\r\nContent-Length: ZYX       \r\n\r\n" +
 				"--Config999\r\nContent-Disposition: form-data; name=\"CMD\"\r\nContent-Type: text/plain\r\n\r\nDevVal\r\n" +
 				"--Config999\r\nContent-Disposition: form-data; name=\"DATA\"\r\nContent-Type: application/octet-stream\r\n\r\n";
-		public string str2 =
+		public string bodyStart =
 												"--Config999\r\nContent-Disposition: form-data; name=\"CMD\"\r\nContent-Type: text/plain\r\n\r\nDevVal\r\n" +
 												"--Config999\r\nContent-Disposition: form-data; name=\"DATA\"\r\nContent-Type: application/octet-stream\r\n\r\n";
 		public string tail = "\r\n--Config999--";

@@ -106,9 +106,9 @@ namespace SollaNor
             }
             Fs = new FileStream(FileBox.Text, FileMode.Open, FileAccess.Read);
             // The Content-Length placeholder "ZYX" in the header pattern is replaced by the body
-            // size, counted as the length of str2 plus the file length; the tail is not counted,
-            // so str2 and the file together must make up the whole counted body.
-            blen = str2.Length + Fs.Length;
+            // size, counted as the length of bodyStart plus the file length; the tail is not counted,
+            // so bodyStart and the file together must make up the whole counted body.
+            blen = bodyStart.Length + Fs.Length;
             header = pattern.Replace("ZYX", string.Format("{0}", blen));
 
             // Order matters: the header text must exist before the connection is used, and the
