@@ -361,7 +361,7 @@ namespace SollaNor
                             {
                                 return 0xA5;
                             }
-                            // sizev holds the value width in bits and is what ParseData dispatches
+                            // sizev holds the value width in bits and is what ParseDate dispatches
                             // on. It is declared outside the loop, so a no-data DIF (0 or 0xF)
                             // keeps the width of the previous record rather than hitting the 0xB5
                             // check.
@@ -568,9 +568,9 @@ namespace SollaNor
                             switch (ListVif[0])
                             {
                                 case 0x6D: // Date Time
-                                    // A width ParseData cannot unpack or an impossible date shows
+                                    // A width ParseDate cannot unpack or an impossible date shows
                                     // no time.
-                                    if (ParseData(sizev, ResValue) != 0)
+                                    if (ParseDate(sizev, ResValue) != 0)
                                         break;
                                     vms.val = str2 = String.Format("{0:dd/MM/yyy  HH:mm:ss}", TimeResult);
                                     logStr = logStr + "   Date and Time: " + str2 + "\r\n";
@@ -1154,7 +1154,7 @@ namespace SollaNor
         /// date, TimeResult falls back to the current time and 0x9E is returned, so callers must
         /// check the result before trusting TimeResult.
         /// </summary>
-        ushort ParseData(int size, ulong val)
+        ushort ParseDate(int size, ulong val)
         {
             const int fFirstCentury = 1900;
             const int fSecondCentury = 2000;

@@ -1204,7 +1204,7 @@ namespace SollaNor.Hub
                 return bytes.ToArray();
             }
 
-            /// <summary>32-bit date and time (M-Bus type F), as the program's ParseData(32) unpacks it.</summary>
+            /// <summary>32-bit date and time (M-Bus type F), as the program's ParseDate(32) unpacks it.</summary>
             public static uint TypeF(DateTime t)
             {
                 uint yy = (uint)(t.Year % 100);

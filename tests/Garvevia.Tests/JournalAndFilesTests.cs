@@ -432,7 +432,7 @@ namespace Garvevia.Tests
         {
             using (var ui = new FormDriver())
             {
-                var parse = typeof(SollaNor.Garvevia).GetMethod("ParseData", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(int), typeof(ulong) }, null);
+                var parse = typeof(SollaNor.Garvevia).GetMethod("ParseDate", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(int), typeof(ulong) }, null);
                 ushort Unpack(int size, ulong v) => ui.Ui(() => (ushort)parse.Invoke(ui.Form, new object[] { size, v }));
                 DateTime Result() => ui.Get<DateTime>("TimeResult");
 
