@@ -159,10 +159,10 @@ namespace SollaNor
             // Types 4, 6, 7 and 22 share title 46. The DIF checks below may then override it.
             switch (devType)
             {
-                case 4:
-                case 6:
-                case 7:
-                case 22:
+                case Dev_Teplo:
+                case Dev_GorVoda:
+                case Dev_Voda:
+                case Dev_HolVoda:
                     value.titleId = Title_WaterMass;
                     break;
 
@@ -205,17 +205,17 @@ namespace SollaNor
         {
             switch (devType)
             {
-                case 3:
+                case Dev_Gas:
                     value.titleId = Title_GasVolume;
                     break;
 
-                case 4:
+                case Dev_Teplo:
                     value.titleId = Title_CoolantVolume;
                     break;
 
-                case 6:
-                case 7:
-                case 22:
+                case Dev_GorVoda:
+                case Dev_Voda:
+                case Dev_HolVoda:
                     value.titleId = Title_WaterVolume;
                     break;
 
@@ -250,11 +250,11 @@ namespace SollaNor
         {
             switch (devType)
             {
-                case 2:
+                case Dev_Electro:
                     value.titleId = Title_ElectroEnergy;
                     break;
 
-                case 4:
+                case Dev_Teplo:
                     value.titleId = Title_TermalEnergy;
                     break;
 
@@ -265,7 +265,7 @@ namespace SollaNor
             // For device type 2 the tariff branches below never match here. Bit 0x40 of the last
             // byte selects prefix 2 and 0x20 adds postfix 3: 0x00 -> 1/-, 0x20 -> 1/3, 0x40 ->
             // 2/-, 0x60 -> 2/3.
-            if (devType == 4)
+            if (devType == Dev_Teplo)
             {
                 if ((dif.Count == 2)
                     && (dif[dif.Count - 1] == 0x0))
@@ -293,7 +293,7 @@ namespace SollaNor
 
             // This applies only to device type 2, and the last DIF byte selects the tariff. In
             // 0x10, 0x20, 0x30 the high nibble is the tariff, e.g. 0x20 >> 4 = 2.
-            if ((devType == 2)
+            if ((devType == Dev_Electro)
                 && (dif.Count == 2)
                 && ((dif[dif.Count - 1] == 0x10) 
                     || (dif[dif.Count - 1] == 0x20) 
@@ -301,7 +301,7 @@ namespace SollaNor
             {
                 value.postfixNum = dif[dif.Count - 1] >> 4;
             }
-            else if ((devType == 2)
+            else if ((devType == Dev_Electro)
                     && (dif.Count == 2)
                     && ((dif[dif.Count - 1] == 0x50) 
                         || (dif[dif.Count - 1] == 0x60) 
@@ -311,7 +311,7 @@ namespace SollaNor
                 value.postfixNum = (dif[dif.Count - 1] & ~(Byte)(0x40 | 0x80)) >> 4;
                 value.titleId = Title_ElectroEnergyRev;
             }
-            else if ((devType == 2)
+            else if ((devType == Dev_Electro)
                     && (dif.Count == 3)
                     && ((dif[dif.Count - 1] == 0x10) 
                         || (dif[dif.Count - 1] == 0x20) 
