@@ -583,14 +583,14 @@ namespace SollaNor
                 // filter below. Readings with an empty string are skipped rather than treated as
                 // zero.
                 if (vecVal[i].val.IndexOf('-') == 0)
-                    if ((vecVal[i].titleId == 2) // Электричество(электросчетчик)
-                        || (vecVal[i].titleId == 1) // Энергия
-                        || (vecVal[i].titleId == 4) // Тепловая энергия
-                        || (vecVal[i].titleId == 5) // Объем ,- вода (только)
-                        || (vecVal[i].titleId == 44) // Объем воды
-                        || (vecVal[i].titleId == 45) // Объем газа
-                        || (vecVal[i].titleId == 46) //Масса воды
-                        || (vecVal[i].titleId == 6)) // Масса,- вода (только)
+                    if ((vecVal[i].titleId == Title_ElectroEnergy) // Электричество(электросчетчик)
+                        || (vecVal[i].titleId == Title_Energy) // Энергия
+                        || (vecVal[i].titleId == Title_TermalEnergy) // Тепловая энергия
+                        || (vecVal[i].titleId == Title_Volume) // Объем ,- вода (только)
+                        || (vecVal[i].titleId == Title_WaterVolume) // Объем воды
+                        || (vecVal[i].titleId == Title_GasVolume) // Объем газа
+                        || (vecVal[i].titleId == Title_WaterMass) //Масса воды
+                        || (vecVal[i].titleId == Title_Mass)) // Масса,- вода (только)
                     {
                         return (UInt16)RetCodes.R_XML_WRONG_CRITICAL_VALUE;
                     }
@@ -606,8 +606,8 @@ namespace SollaNor
             for (int i = 0; i < cnt; i++)
             {
                 value = vecVal[i];
-                if ((value.titleId == 2) // Электричество(электросчетчик)
-                    || (value.titleId == 1)) // Энергия
+                if ((value.titleId == Title_ElectroEnergy) // Электричество(электросчетчик)
+                    || (value.titleId == Title_Energy)) // Энергия
                 {
                     // An energy row with postfixNum 0 is a total that already exists, so nothing
                     // is summed. isTarif ends true only if every energy row carries a tariff
@@ -628,8 +628,8 @@ namespace SollaNor
             for (int i = 0; i < cnt; i++)
             {
                 value = vecVal[i];
-                if ((value.titleId == 2) // Электричество(электросчетчик)
-                    || (value.titleId == 1)) // Энергия
+                if ((value.titleId == Title_ElectroEnergy) // Электричество(электросчетчик)
+                    || (value.titleId == Title_Energy)) // Энергия
                 {
                     // The unit is taken from the first energy row with a non-zero edId, and every
                     // later row must convert to it. If a row cannot be converted, the whole sum
@@ -657,7 +657,7 @@ namespace SollaNor
             value.edId = edId;
             value.postfixNum = 0;
             value.prefixNum = 0;
-            value.titleId = 2;
+            value.titleId = Title_ElectroEnergy;
             value.val = sum.ToString(System.Globalization.CultureInfo.InvariantCulture);
             vecVal.Add(value);
             logStr += "   " + getValueStr(dev.Type, ref value) + "\r\n";
