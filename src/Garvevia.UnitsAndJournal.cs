@@ -469,7 +469,6 @@ namespace SollaNor
 
         // Можно отладоку писать сюда . полный вывод дампа команд
         private void DbWriteTime( string msg ) {
-            DateTime curTime = DateTime.Now;
         }
 
         private void btnReadMode_Click( object sender, EventArgs e ) {
@@ -577,14 +576,6 @@ namespace SollaNor
         /// </summary>
         private unsafe void Download() {
             uint curPos = 0;
-            DateTime curTime = DateTime.SpecifyKind(DateTime.Now, DateTimeKind.Utc );
-            int year = curTime.Year;
-            int mon = curTime.Month;
-            int day = curTime.Day;
-            int dow = (int)curTime.DayOfWeek;
-            int hh = curTime.Hour;
-            int mm = curTime.Minute;
-            int ss = curTime.Second;
 
             // 0xFFFFFFFF marks the first request of a download. The serial port switching below
             // happens only while RecInfo still has this value.
