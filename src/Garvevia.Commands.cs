@@ -750,16 +750,16 @@ namespace SollaNor
                                                 switch (pow10 & 0x03)
                                                 {
                                                     case 0x00:
-                                                        vms.edId = 0x0F; // с
+                                                        vms.edId = Ed_sec; // с
                                                         break;
                                                     case 0x01:
-                                                        vms.edId = 0x10; // мин
+                                                        vms.edId = Ed_min; // мин
                                                         break;
                                                     case 0x02:
-                                                        vms.edId = 0x11; // ч
+                                                        vms.edId = Ed_hour; // ч
                                                         break;
                                                     case 0x03:
-                                                        vms.edId = 0x12; //  дней
+                                                        vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
                                                 vms.titleId = 7;
@@ -769,16 +769,16 @@ namespace SollaNor
                                                 switch (pow10 & 0x03)
                                                 {
                                                     case 0x00:
-                                                        vms.edId = 0x0F; // с
+                                                        vms.edId = Ed_sec; // с
                                                         break;
                                                     case 0x01:
-                                                        vms.edId = 0x10; // мин
+                                                        vms.edId = Ed_min; // мин
                                                         break;
                                                     case 0x02:
-                                                        vms.edId = 0x11; // ч
+                                                        vms.edId = Ed_hour; // ч
                                                         break;
                                                     case 0x03:
-                                                        vms.edId = 0x12; //  дней
+                                                        vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
                                                 vms.titleId = 37;
@@ -827,16 +827,16 @@ namespace SollaNor
                                                 switch (pow10 & 0x03)
                                                 {
                                                     case 0x00:
-                                                        vms.edId = 0x0F; // с
+                                                        vms.edId = Ed_sec; // с
                                                         break;
                                                     case 0x01:
-                                                        vms.edId = 0x10; // мин
+                                                        vms.edId = Ed_min; // мин
                                                         break;
                                                     case 0x02:
-                                                        vms.edId = 0x11; // ч
+                                                        vms.edId = Ed_hour; // ч
                                                         break;
                                                     case 0x03:
-                                                        vms.edId = 0x12; //  дней
+                                                        vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
                                                 vms.titleId = 16;
@@ -846,16 +846,16 @@ namespace SollaNor
                                                 switch (pow10 & 0x03)
                                                 {
                                                     case 0x00:
-                                                        vms.edId = 0x0F; // с
+                                                        vms.edId = Ed_sec; // с
                                                         break;
                                                     case 0x01:
-                                                        vms.edId = 0x10; // мин
+                                                        vms.edId = Ed_min; // мин
                                                         break;
                                                     case 0x02:
-                                                        vms.edId = 0x11; // ч
+                                                        vms.edId = Ed_hour; // ч
                                                         break;
                                                     case 0x03:
-                                                        vms.edId = 0x12; //  дней
+                                                        vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
                                                 vms.titleId = 0x0F;
@@ -1076,7 +1076,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0x11; // ч
+                                        vms.edId = Ed_hour; // ч
                                         vms.titleId = 38;
                                         ListValue.Add(vms);
                                         logStr = logStr + "   " + getValueStr(dev.Type, ref vms) + "\r\n";
