@@ -612,8 +612,8 @@ namespace SollaNor
                                     vms.val = "";
                                     vms.postfixNum = 0;
                                     vms.prefixNum = 0;
-                                    vms.titleId = 0;
-                                    vms.edId = 0;
+                                    vms.titleId = Title_None;
+                                    vms.edId = Ed_None;
                                     if (ListVif[0] == 0x6E)
                                     {
                                         vms.val = str2;
@@ -977,7 +977,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         ListValue.Add(vms);
                                         break;
                                     case 0x0C: // Версия ПО
@@ -987,7 +987,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = Title_FirmwareVer;
                                         ListValue.Add(vms);
                                         TechValue.Add(vms);
@@ -1001,7 +1001,7 @@ namespace SollaNor
                                             str2 = String.Format("{0}", MsgBuf[indx - 1]);
                                             vms.prefixNum = 0;
                                             vms.val = str2;
-                                            vms.edId = 0;
+                                            vms.edId = Ed_None;
                                             vms.titleId = Title_Alarm;
                                             ListValue.Add(vms);
                                             TechValue.Add(vms);
@@ -1025,7 +1025,7 @@ namespace SollaNor
                                         str2 = vms.result.ToString();
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 49;
                                         ListValue.Add(vms);
                                         break;
@@ -1034,7 +1034,7 @@ namespace SollaNor
                                         str2 = vms.result.ToString();
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 57;
                                         ListValue.Add(vms);
                                         break;
@@ -1052,7 +1052,7 @@ namespace SollaNor
                                         vms.val = str2;
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = Title_FirmwareId;
                                         ListValue.Add(vms);
                                         TechValue.Add(vms);
@@ -1085,7 +1085,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 59;
                                         ListValue.Add(vms);
                                         logStr = logStr + "   " + getValueStr(dev.Type, ref vms) + "\r\n";
@@ -1094,7 +1094,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 57;
                                         ListValue.Add(vms);
                                         logStr = logStr + "   " + getValueStr(dev.Type, ref vms) + "\r\n";
@@ -1103,7 +1103,7 @@ namespace SollaNor
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
                                         vms.val = str2;
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 58;
                                         ListValue.Add(vms);
                                         logStr = logStr + "   " + getValueStr(dev.Type, ref vms) + "\r\n";
@@ -1117,7 +1117,7 @@ namespace SollaNor
                                 switch (ListVif[ListVif.Count - 1])
                                 {
                                     case 0x76:
-                                        vms.edId = 0;
+                                        vms.edId = Ed_None;
                                         vms.titleId = 56;
                                         vms.postfixNum = 0;
                                         vms.prefixNum = 0;
