@@ -762,7 +762,7 @@ namespace SollaNor
                                                         vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
-                                                vms.titleId = 7;
+                                                vms.titleId = Title_TimeWorking;
                                                 t = true;
                                                 break;
                                             case 0x24: // Действительное время  
@@ -781,7 +781,7 @@ namespace SollaNor
                                                         vms.edId = Ed_day; //  дней
                                                         break;
                                                 }
-                                                vms.titleId = 37;
+                                                vms.titleId = Title_PeriodNormalWork;
                                                 t = true;
                                                 break;
                                             case 0x58: // Температура потока 10^(n-3) 
